@@ -1,0 +1,74 @@
+using UnityEngine;
+
+public class CarHealth : MonoBehaviour
+{
+    public float health;
+
+    public bool Exploded;
+
+    public GameObject Fire;
+
+    public GameObject Emission;
+
+    public Transform SpawnPosition;
+
+    public Transform DefaultSkin;
+
+    public Transform BurntSkin;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Exploded == true)
+        {
+            BurntSkin.gameObject.SetActive(true);
+            DefaultSkin.gameObject.SetActive(false);
+        }
+        else
+        {
+            BurntSkin.gameObject.SetActive(false);
+            DefaultSkin.gameObject.SetActive(true);
+        }
+
+        if (health < 50)
+        {
+            Fire.SetActive(true);
+            if (health < 0 && Exploded == false)
+            {
+
+                if (PhotonNetwork.isMasterClient)
+                {
+
+                    GetComponent<PhotonView>().RPC("EmitExplosion", PhotonTargets.AllBuffered);
+                }
+            }
+        }
+    }
+
+    [PunRPC]
+    public void Takedamage(float damage)
+    {
+
+        health -= damage;
+    }
+
+    [PunRPC]
+    public void EmitExplosion()
+    {
+        if (PhotonNetwork.isMasterClient)
+        {
+            GameObject GrenadeClone = PhotonNetwork.Instantiate(Emission.name, SpawnPosition.position, SpawnPosition.rotation, 0);
+
+        }
+
+
+
+        Exploded = true;
+    }
+}

@@ -1,0 +1,291 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using ControlFreak2;
+
+public class CoverSystemControl : MonoBehaviour //scripti sadece cazibe modeli karaktere sürükledim
+{
+
+    public TouchJoystick Joystick; //touch joýstick input blok
+
+    public CameraRig rig; //kamera ref
+
+    public Animator anim; //karakter animatör ref
+    AnimStates AS_Script; //disaridaki animator parametre scripti
+    bool CoverDhukse; //cover da mýyýz output buna göre çalýþýyor
+
+    public LayerMask CastLayer;
+
+    [Header("Cover Stuffs")]
+    public bool CloseCall; //yakýn mesafedekei objeyi covera bastigimizda o objenin merkezine dogru ilerleme
+    public bool Cover; //cover
+    public bool CoverFull; //cover fulmü deðilmi yukarda engel
+    public bool CoverOutLeft; //solda engel
+    public bool CoverOutRight; //saðda engel
+    public bool BlindFire; //rastgele ateþ
+
+    float cvrddetectordefault; //rijit coverdetect mes
+    public Transform CoverDetector; //merkez ray var ordan
+    public Transform CoverDetectorLeft; //sola var
+    public Transform CoverDetectorRight; //saða var
+    public Transform CoverDetectorUp; // yukarý var
+    public float cvrdtector = 4; //cover raycast mesafesi
+    float cvrdtectorSprint = 5; //sprintteyken
+    public float cvrdCloseDist = 2; //yakýn mesafe covera girme mesafe farký
+
+    bool doneSlidin; //bir kez sprintte kapanýp içeri giriyoruz diye basit bir kontrol
+
+    void Start()
+    {
+        if(anim == null)
+        anim = GetComponent<Animator>();
+        AS_Script = GetComponent<AnimStates>();
+        cvrddetectordefault = cvrdtector;
+        rig = FindObjectOfType<CameraRig>();
+        Joystick = FindObjectOfType<TouchJoystick>();
+
+    }
+
+    void Update()
+    {
+        if (GetComponent<PhotonView>().isMine)
+        {
+            if (Cover)
+            {
+                Joystick.config.blockY = true;
+            }
+            else
+                Joystick.config.blockY = false;
+        }
+            
+        if(!GetComponent<PhotonView>())
+        {
+            if (GetComponent<Health>().alive)
+                CoverInput();
+            else
+                Cover = false;
+
+            AS_Script.InCover = Cover;
+
+            if (Cover)
+            {
+                if (anim.GetFloat("ParkourState") > 0.8f)
+                    Cover = false;
+                if (AS_Script.Sprint && AS_Script.Speed < 0)
+                    Cover = false;
+
+                CoverSystem();
+            }
+
+            else if (!Cover)
+            {
+                CoverFull = false;
+
+            }
+
+            if (Cover && CoverDhukse == false)
+            {
+                CoverDhukse = true;
+                anim.SetTrigger("StartCover");
+            }
+            if (!Cover && CoverDhukse == true)
+            {
+                CoverDhukse = false;
+                if (anim.GetFloat("ParkourState") < 0.1)
+                    anim.SetTrigger("ExitCover");
+            }
+
+            if (AS_Script.Speed > 0 && AS_Script.Sprint && !doneSlidin)
+            {
+                cvrdtector = cvrdtectorSprint;
+            }
+            else
+            {
+                cvrdtector = cvrddetectordefault;
+            }
+
+            if (CloseCall)
+                doneSlidin = true;
+
+            if (!Cover)
+                doneSlidin = false;
+
+            anim.SetBool("CloseCCall", CloseCall);
+            anim.SetBool("CoverFull", CoverFull);
+        }
+        else
+            if (GetComponent<PhotonView>().isMine)
+            {
+            if (GetComponent<Health>().alive)
+                CoverInput();
+            else
+                Cover = false;
+
+            AS_Script.InCover = Cover;
+
+            if (Cover)
+            {
+                if (anim.GetFloat("ParkourState") > 0.8f)
+                    Cover = false;
+                if (AS_Script.Sprint && AS_Script.Speed < 0)
+                    Cover = false;
+
+                CoverSystem();
+            }
+
+            else if (!Cover)
+            {
+                CoverFull = false;
+
+            }
+
+            if (Cover && CoverDhukse == false)
+            {
+                CoverDhukse = true;
+                GetComponent<PhotonView>().RPC("SlideToCover", PhotonTargets.AllBuffered);
+            }
+            if (!Cover && CoverDhukse == true)
+            {
+                CoverDhukse = false;
+                if (anim.GetFloat("ParkourState") < 0.1)
+                    GetComponent<PhotonView>().RPC("GetOutOfCover", PhotonTargets.AllBuffered);
+            }
+
+            if (AS_Script.Speed > 0 && AS_Script.Sprint && !doneSlidin)
+            {
+                cvrdtector = cvrdtectorSprint;
+            }
+            else
+            {
+                cvrdtector = cvrddetectordefault;
+            }
+
+            if (CloseCall)
+                doneSlidin = true;
+
+            if (!Cover)
+            {
+                doneSlidin = false;
+                rig.shoulder = CameraRig.Shoulder.Right;
+            }
+
+
+            
+
+            anim.SetBool("CloseCCall", CloseCall);
+            anim.SetBool("CoverFull", CoverFull);
+        }
+
+    }
+
+    void CoverInput()
+    {
+        Ray ray222 = new Ray(CoverDetector.position, transform.forward);
+        RaycastHit rHit33;
+            if (Physics.Raycast(ray222, out rHit33, cvrdtector, CastLayer))
+        {
+            if (CF2Input.GetButtonDown("TakeCover"))
+            {
+                if (((transform.position - rHit33.point).sqrMagnitude) > (cvrdCloseDist * cvrdCloseDist))
+                {
+                    CloseCall = false;
+                } else
+                    CloseCall = true;
+
+
+                TakeCover();
+
+            }
+        }
+
+        else
+        {
+            CloseCall = false;
+            Cover = false;
+        }
+        Debug.DrawRay(rHit33.point, CoverDetector.forward * -1, Color.blue);
+
+        if (Cover)
+            StartCoroutine(CoverSetup(rHit33.normal.normalized * -1));
+    }
+    [PunRPC]
+    void SlideToCover()
+    {
+        anim.SetTrigger("StartCover");
+    }
+    [PunRPC]
+    void GetOutOfCover()
+    {
+        anim.SetTrigger("ExitCover");
+    }
+    void CoverSystem()
+    {
+        Ray ray3 = new Ray(CoverDetectorLeft.position, transform.forward);
+        RaycastHit rHit3;
+        Ray ray4 = new Ray(CoverDetectorRight.position, transform.forward);
+        RaycastHit rHit4;
+        Ray ray5 = new Ray(CoverDetectorUp.position, transform.forward);
+        RaycastHit rHit5;
+
+        if (Physics.Raycast(ray5, out rHit5, cvrdCloseDist))
+        {
+            CoverFull = true;
+        } else
+            CoverFull = false;
+
+        if (Cover) {
+
+            if (Physics.Raycast(ray3, out rHit3, cvrdCloseDist))
+            {
+                CoverOutLeft = false;
+            }
+            if (Physics.Raycast(ray4, out rHit4, cvrdCloseDist))
+            {
+                CoverOutRight = false;
+            }
+        } else
+        {
+            CoverOutLeft = false;
+            CoverOutRight = false;
+        }
+
+
+
+
+    }
+
+    IEnumerator CoverSetup(Vector3 TargetDirection)
+    {
+
+        if (Cover == false)
+            yield break;
+
+        Debug.Log("Cover Rotation towards object");
+
+
+        Quaternion targetRot = Quaternion.LookRotation(TargetDirection, transform.up);
+
+        if (Cover == false)
+            yield break;
+
+        if (AS_Script.Aiming)
+            yield break;
+
+        Quaternion newRot = Quaternion.Lerp(transform.rotation, targetRot, 8 * Time.deltaTime);
+        transform.rotation = newRot;
+
+        yield return null;
+    }
+    [PunRPC]
+    public void TakeCover()
+    {
+        Cover = !Cover;
+
+
+    }
+
+    public void DonePSlidin()
+    {
+        doneSlidin = true;
+    }
+}

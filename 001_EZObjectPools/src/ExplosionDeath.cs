@@ -1,0 +1,68 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Invector;
+
+public class ExplosionDeath : Photon.MonoBehaviour
+{
+   
+    int OwnerID;
+    int TeamNo;
+    GameObject anaobje;
+
+    
+
+    bool killed = false;
+    void Start()
+    {
+       OwnerID  = transform.root.GetComponent<ObjeID>().OwnerID;
+        TeamNo = transform.root.GetComponent<ObjeID>().TeamNo;
+    }
+
+    
+   
+
+
+     public void doDamage(Transform sender, GameObject target, int damage)
+    {
+        vDamage d = new vDamage();
+        d.receiver = target.transform;
+        d.sender = sender;
+        d.damageValue = damage;
+       
+        vDamageHelper.ApplyDamage(target, d);
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (OwnerID == 0)
+        {
+            Debug.Log("Owner Yok Ayarlanıyor.");
+            OwnerID = transform.root.GetComponent<ObjeID>().OwnerID;
+            TeamNo = transform.root.GetComponent<ObjeID>().TeamNo;
+        }
+
+
+        if (other.gameObject.tag == "Enemy" && killed ==false)
+        {
+
+            
+
+            doDamage(transform, other.gameObject, 500);
+
+            StartCoroutine(WaitAndPrint(1));
+
+         }
+
+        if (other.gameObject.tag == "Player" && other.gameObject.GetComponent<PhotonView>())
+        {
+            other.gameObject.GetComponent<PhotonView>().RPC("Takedamage2", PhotonTargets.AllBuffered, 100f, OwnerID, TeamNo);
+        }
+    }
+
+     IEnumerator WaitAndPrint(float waitTime)
+    {
+        yield return new WaitForSeconds(waitTime);
+          killed = true;
+    }
+}
