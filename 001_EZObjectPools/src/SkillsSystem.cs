@@ -49,6 +49,7 @@ public class SkillsSystem : Photon.MonoBehaviour {
     /// </summary>
     public void YetenekGetir()
     {
+        SkillLevel = GetComponent<PlayerInfo>().SkillLevel;
         if (SkillLevel == 0)
         {
             timesLeft = 1;

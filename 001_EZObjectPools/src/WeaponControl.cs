@@ -691,7 +691,7 @@ public class WeaponControl : Photon.MonoBehaviour
                 {
                     // The buffered RPC makes the mine explode on every client, including ones that
                     // join later; this shot still goes on to the hitbox checks below.
-                    hit.collider.GetComponent<PhotonView>().RPC("EmitExplosion",PhotonTargets.AllBuffered);
+                    hit.collider.GetComponent<PhotonView>().RPC("EmitExplosion",PhotonTargets.AllBuffered, PhotonNetwork.AllocateViewID());
                 }
                 
                 

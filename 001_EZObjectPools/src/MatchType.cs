@@ -1,0 +1,8 @@
+public enum MatchType
+{
+    Offline,
+    FFA,
+    TDM,
+    ZM,
+    TeamDeathMatch
+}

@@ -1,0 +1,7 @@
+public enum PlayerClass
+{
+    Medic,
+    Recon,
+    Engineer,
+    Heavy
+}
