@@ -8,7 +8,7 @@ using UnityEngine;
 public static class PhotonNetwork
 {
     internal static readonly Dictionary<int, PhotonView> views = new Dictionary<int, PhotonView>();
-    private static readonly List<Action> pending = new List<Action>();
+    private static readonly List<KeyValuePair<int, Action>> pending = new List<KeyValuePair<int, Action>>();
     private static readonly List<GameObject> localObjects = new List<GameObject>();
     private static PhotonHandler handler;
     private static ConnectionState state;
@@ -58,7 +58,7 @@ public static class PhotonNetwork
                 return;
             if (value)
             {
-                if (state != ConnectionState.Disconnected)
+                if (state == ConnectionState.Connected)
                 {
                     Debug.LogError("offlineMode can't be set while connected.");
                     return;
@@ -202,7 +202,7 @@ public static class PhotonNetwork
 
     private static void Enqueue(Action a)
     {
-        pending.Add(a);
+        pending.Add(new KeyValuePair<int, Action>(Time.frameCount, a));
         EnsureHandler();
     }
 
@@ -217,10 +217,11 @@ public static class PhotonNetwork
 
     internal static void RunPending()
     {
-        Action[] now = pending.ToArray();
-        pending.Clear();
-        foreach (Action a in now)
-            a();
+        // Only what was asked in an earlier frame answers now, as a server's reply would.
+        var now = pending.Where(p => p.Key < Time.frameCount).ToArray();
+        pending.RemoveAll(p => p.Key < Time.frameCount);
+        foreach (var p in now)
+            p.Value();
     }
 
     // Calls the named callback on every active and enabled MonoBehaviour in the scene.

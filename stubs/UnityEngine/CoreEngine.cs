@@ -268,28 +268,42 @@ namespace UnityEngine
             GameObject go = obj as GameObject;
             if (go != null)
             {
-                foreach (Transform child in go.transform.m_Children.ToArray()) DestroyNow(child.gameObject);
-                foreach (Component c in go.m_Components.ToArray()) RemoveComponent(c);
+                // Every OnDisable runs while all components still exist, then every OnDestroy.
+                GameObject[] tree = Subtree(go).ToArray();
+                Behaviour[] all = tree.SelectMany(g => g.m_Components).OfType<Behaviour>().Where(b => !IsAsset(b)).ToArray();
+                foreach (Behaviour b in all) Sleep(b);
+                foreach (Behaviour b in all) Forget(b);
                 if (go.transform.m_Parent != null) go.transform.m_Parent.m_Children.Remove(go.transform);
-                go.m_Destroyed = true;
-                s_Objects.Remove(go);
+                foreach (GameObject g in tree)
+                {
+                    foreach (Component c in g.m_Components) c.m_Destroyed = true;
+                    g.m_Destroyed = true;
+                    s_Objects.Remove(g);
+                }
             }
             else if (obj is Component && !(obj is Transform)) RemoveComponent((Component)obj);
             else obj.m_Destroyed = true;
         }
 
+        static bool IsAsset(Component c) { return c.gameObject.m_IsAsset; }
+
+        static void Forget(Behaviour b)
+        {
+            if (b.m_Awoken) Send(b, "OnDestroy");
+            StopCoroutines(b as MonoBehaviour);
+            s_Invokes.RemoveAll(i => i.Item1 == b);
+        }
+
         static void RemoveComponent(Component c)
         {
             Behaviour b = c as Behaviour;
-            if (b != null && !c.gameObject.m_IsAsset)
+            if (b != null && !IsAsset(c))
             {
                 Sleep(b);
-                if (b.m_Awoken) Send(b, "OnDestroy");
-                StopCoroutines(b as MonoBehaviour);
-                s_Invokes.RemoveAll(i => i.Item1 == b);
+                Forget(b);
             }
             c.m_Destroyed = true;
-            if (!(c is Transform)) c.gameObject.m_Components.Remove(c);
+            c.gameObject.m_Components.Remove(c);
         }
 
         // ---- invoke and coroutines ----
@@ -549,24 +563,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static readonly List<Tuple<Vector3, Vector3, Color>> Lines = new List<Tuple<Vector3, Vector3, Color>>();
-        static string s_Last;
-        static int s_Repeats;
-
-        // Writes a line; a line repeated frame after frame is written once with its count.
-        static void Write(string line)
-        {
-            if (line == s_Last) { s_Repeats++; return; }
-            Flush();
-            s_Last = line;
-            EngineHost.Output.WriteLine(line);
-        }
-
-        public static void Flush()
-        {
-            if (s_Repeats > 0) EngineHost.Output.WriteLine("  (repeated " + s_Repeats + " more times)");
-            s_Repeats = 0;
-            s_Last = null;
-        }
+        static void Write(string line) { EngineHost.Output.WriteLine(line); }
 
         public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
         public static void Log(object message, Object context) { Log(message); }
