@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using static GameHost.Kit;
 
 namespace GameHost
@@ -50,6 +51,12 @@ namespace GameHost
             menu.StatsText.text = "STATS";
             Texts(menu, menu.Settings, "QualityText", "ShadowsText", "AnisotropicText", "FPSText", "CameraText", "VolumeText", "SensitivityText", "AIMSensitivityText", "LanguageText");
             Texts(menu, menu.Skills, "CoinText3", "Level1", "Level2", "Level3", "Level4", "Level5", "SkillCoins1", "SkillCoins2", "SkillCoins3", "SkillCoins4", "SkillCoins5");
+            // What the labels hold in the scene before the menu writes them (English, first launch).
+            string[] settings = { "High", "DISABLED", "ENABLED", "DISABLED", "First", "%100", "1", "0.5", "English" };
+            Text[] settingTexts = { menu.QualityText, menu.ShadowsText, menu.AnisotropicText, menu.FPSText, menu.CameraText, menu.VolumeText, menu.SensitivityText, menu.AIMSensitivityText, menu.LanguageText };
+            for (int i = 0; i < settings.Length; i++) settingTexts[i].text = settings[i];
+            foreach (Text level in new[] { menu.Level1, menu.Level2, menu.Level3, menu.Level4, menu.Level5 }) level.text = "0/5";
+            foreach (Text price in new[] { menu.SkillCoins1, menu.SkillCoins2, menu.SkillCoins3, menu.SkillCoins4, menu.SkillCoins5 }) price.text = "250 COINS";
             Texts(menu, menu.Info, "SkillNameText", "SkillOldDescText", "SkillNewDescText", "BuyCoinText", "LevelInfo");
             Texts(menu, menu.Stats, "wonTXT", "lostTXT", "playedTXT", "killsTXT", "deathsTXT");
             Texts(menu, menu.Shop, "CoinText2");

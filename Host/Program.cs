@@ -49,7 +49,11 @@ namespace GameHost
                 case "press": CF2Input.Press(arg); break;
                 case "hold": CF2Input.Hold(arg); break;
                 case "release": CF2Input.Release(arg); break;
-                case "axis": CF2Input.SetAxis(arg, float.Parse(words[2], CultureInfo.InvariantCulture)); break;
+                case "axis":
+                    // The name may hold a space ("Mouse X"): the value is the last word.
+                    int cut = line.LastIndexOf(' ');
+                    CF2Input.SetAxis(line.Substring(5, cut - 5).Trim(), float.Parse(line.Substring(cut + 1), CultureInfo.InvariantCulture));
+                    break;
                 case "click": Click(arg, words.Length > 2 ? words[2] : null); break;
                 case "show": Show(); break;
                 case "quit": return false;

@@ -1179,7 +1179,7 @@ public class GlobalNetworkControl : Photon.MonoBehaviour
     {
         // The lower bound is checked before the step, so the value can settle slightly below 0.1
         // once float drift builds up. The guard then stops any further decrease.
-        if (Sensitivity <= 0.1f)
+        if (Sensitivity <= 0.15f)
         {
             return;
         }
@@ -1213,7 +1213,7 @@ public class GlobalNetworkControl : Photon.MonoBehaviour
     //AIMSensitivity
     public void GeriAyarlarAIMSensitivity()
     {
-        if (AIMSensitivity <= 0.1f)
+        if (AIMSensitivity <= 0.15f)
         {
             return;
         }

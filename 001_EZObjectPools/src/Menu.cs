@@ -489,9 +489,10 @@ public class Menu : MonoBehaviour {
 	}
 //Sensitivity
 	public void GeriAyarlarSensitivity(){
-		// Steps by 0.1, down only while above 0.1 and up only while below 10. Float steps drift,
+		// Steps by 0.1, down only while above 0.15 (so drift such as 0.10000001 stops there, not at
+		// 0) and up only while below 10. Float steps drift,
 		// so the label is rounded to two decimals, e.g. 1.0999999 shows as 1.1.
-		if (Sensitivity > 0.1f) {
+		if (Sensitivity > 0.15f) {
 			SensitivityText.text = "" + (Sensitivity -= 0.1f);
 			SensitivityText.text = "" + Mathf.Round(Sensitivity * 100f) / 100f;
 			PlayerPrefs.SetFloat("Sensitivity", Sensitivity);
@@ -509,7 +510,7 @@ public class Menu : MonoBehaviour {
 //AIMSensitivity
 	public void GeriAyarlarAIMSensitivity(){
 		// Same stepping, bounds and rounding as Sensitivity.
-		if (AIMSensitivity > 0.1f) {
+		if (AIMSensitivity > 0.15f) {
 			AIMSensitivityText.text = "" + (AIMSensitivity -= 0.1f);
 			AIMSensitivityText.text = "" + Mathf.Round(AIMSensitivity * 100f) / 100f;
 			PlayerPrefs.SetFloat("AIMSensitivity", AIMSensitivity);

@@ -1571,7 +1571,7 @@ public class OyunMenu : MonoBehaviour {
 	public void GeriAyarlarSensitivity(){
 		// Sensitivity stays between about 0.1 and 10 in steps of 0.1. The limits use <= and >=
 		// because repeated float steps drift, for example to 0.0999999.
-		if (Sensitivity <= 0.1f) {
+		if (Sensitivity <= 0.15f) {
 			return;
 		}
 
@@ -1600,7 +1600,7 @@ public class OyunMenu : MonoBehaviour {
 
 	//AIMSensitivity
 	public void GeriAyarlarAIMSensitivity(){
-		if (AIMSensitivity <= 0.1f) {
+		if (AIMSensitivity <= 0.15f) {
 			return;
 		}
 

@@ -693,6 +693,13 @@ public class WeaponControl : Photon.MonoBehaviour
                     // join later; this shot still goes on to the hitbox checks below.
                     hit.collider.GetComponent<PhotonView>().RPC("EmitExplosion",PhotonTargets.AllBuffered, PhotonNetwork.AllocateViewID());
                 }
+
+                //vehicle hits
+                if (hit.collider.GetComponent<CarHealth>())
+                {
+                    damage = CurrentGun.GetComponent<WeaponInfo>().Damage;
+                    hit.collider.GetComponent<PhotonView>().RPC("Takedamage", PhotonTargets.AllBuffered, damage);
+                }
                 
                 
                 
@@ -731,8 +738,8 @@ public class WeaponControl : Photon.MonoBehaviour
                             GetComponent<UIControl>().Crosshair.GetComponent<Animator>().SetTrigger("Hit");
 
 
-                            //score add, got a kill
-                            if (hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.health <= damage && GetComponent<PhotonView>().isMine)
+                            //score add, got a kill: the RPC above has already taken the damage here
+                            if (hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.health < 1 && GetComponent<PhotonView>().isMine)
                             {
                                 GetComponent<UIControl>().GotAKill();
                             }

@@ -42,6 +42,7 @@ public class WeaponInfo : MonoBehaviour
     int clipSize;
     Quaternion spawnRotation;
     bool ready;
+    bool equipped;
 
     void Awake()
     {
@@ -61,6 +62,13 @@ public class WeaponInfo : MonoBehaviour
     void Update()
     {
         Ready();
+
+        //the first frame in hand fills up as a respawn does, so the ammo level counts from the first life
+        if (!equipped)
+        {
+            equipped = true;
+            YetenekGetir();
+        }
 
         //empty clip refills from the reserve
         if (AmmoLeft == 0 && megazine > 0)

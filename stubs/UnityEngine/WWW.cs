@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: WWW, fetching http(s) and file URLs for real, synchronously in its constructor.
+// Stand-in for the Unity engine: WWW, fetching http(s) URLs on this machine and file URLs for real, synchronously in its constructor.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -27,6 +27,11 @@ namespace UnityEngine
                 if (uri.IsFile)
                 {
                     bytes = File.ReadAllBytes(uri.LocalPath);
+                }
+                else if ((uri.Scheme == "http" || uri.Scheme == "https") && !uri.IsLoopback)
+                {
+                    // This machine has no network: only servers on it answer.
+                    error = "Cannot resolve destination host";
                 }
                 else if (uri.Scheme == "http" || uri.Scheme == "https")
                 {
