@@ -188,7 +188,7 @@ public class MatchTests
         }
     }
 
-    [Fact(Skip = "Fault for the lead: from the first-launch 0.5, float drift lets GlobalNetworkControl.GeriAyarlarAIMSensitivity step past its 0.1 bound to 0")]
+    [Fact]
     public void AimSensitivityStopsAtItsLowerBound()
     {
         using (var game = new TestGame())
