@@ -31,7 +31,7 @@ namespace GameHost
             {
                 bool more = Execute(line);
                 (EngineHost.Output as CollapsingWriter)?.EndCommand();
-                if (!more) break;
+                if (!more || Application.QuitRequested) break;
             }
         }
 
