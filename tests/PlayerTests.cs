@@ -27,6 +27,17 @@ static class Rival
         return Join(team, muzzle.position + muzzle.forward * distance - new Vector3(0, 1.15f, 0));
     }
 
+    // The local player aiming at an enemy four metres off whose spawn protection is over.
+    public static GameObject AimedAt(TestGame game, out GameObject me)
+    {
+        me = game.Spawn();
+        game.Do("hold Fire2");
+        game.Frames(2);
+        GameObject foe = InLineOfFire(me, 1, 4);
+        game.Frames(ProtectionFrames);
+        return foe;
+    }
+
     public static void MoveTo(GameObject rival, Vector3 position)
     {
         rival.transform.position = position;
@@ -308,11 +319,8 @@ public class PlayerTests
     {
         using (var game = new TestGame())
         {
-            GameObject me = game.Spawn();
-            game.Do("hold Fire2");
-            game.Frames(2);
-            GameObject foe = Rival.InLineOfFire(me, 1, 4);
-            game.Frames(Rival.ProtectionFrames);
+            GameObject me;
+            GameObject foe = Rival.AimedAt(game, out me);
             foe.GetComponent<Health>().health = 25;
 
             game.Do("hold Fire1");
@@ -525,11 +533,8 @@ public class PlayerTests
     {
         using (var game = new TestGame())
         {
-            GameObject me = game.Spawn();
-            game.Do("hold Fire2");
-            game.Frames(2);
-            GameObject foe = Rival.InLineOfFire(me, 1, 4);
-            game.Frames(Rival.ProtectionFrames);
+            GameObject me;
+            GameObject foe = Rival.AimedAt(game, out me);
             foe.GetComponent<Health>().health = 10;
 
             game.Do("hold Fire1");
