@@ -55,6 +55,7 @@ namespace GameHost
                     CF2Input.SetAxis(line.Substring(5, cut - 5).Trim(), float.Parse(line.Substring(cut + 1), CultureInfo.InvariantCulture));
                     break;
                 case "click": Click(arg, words.Length > 2 ? words[2] : null); break;
+                case "set": Set(arg, words.Length > 2 ? words[2] : null); break;
                 case "show": Show(); break;
                 case "quit": return false;
                 default: Say("unknown command: " + words[0]); break;
@@ -80,6 +81,16 @@ namespace GameHost
             object[] args = count == 0 ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
             try { method.Invoke(component, args); }
             catch (TargetInvocationException e) { UnityEngine.Debug.LogException(e.InnerException); }
+        }
+
+        // What a toggle or dropdown does: sets the active one on the object of that name ("on"/"off", or an option's index).
+        public static void Set(string name, string value)
+        {
+            foreach (Toggle toggle in UnityEngine.Object.FindObjectsOfType<Toggle>())
+                if (toggle.gameObject.name == name) { toggle.isOn = value == "on"; return; }
+            foreach (Dropdown dropdown in UnityEngine.Object.FindObjectsOfType<Dropdown>())
+                if (dropdown.gameObject.name == name) { dropdown.value = int.Parse(value); return; }
+            Say("no active toggle or dropdown " + name);
         }
 
         // Every active UI Text that shows something, with its object's name.

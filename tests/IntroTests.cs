@@ -104,6 +104,8 @@ public class IntroTests
             game.Do("click Startup.MapDegis");
             game.Frames(2);
             Assert.Equal("MenuWork", EngineHost.ActiveSceneName);
+            Assert.DoesNotContain("Exception", game.Log.ToString());
+            Assert.Contains("no user signed in", game.Log.ToString());
         }
     }
 

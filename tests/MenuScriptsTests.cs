@@ -300,17 +300,27 @@ public class MenuScriptsTests
     }
 
     [Fact]
-    public void BanPanelShowsWhileBanned()
+    public void BanPanelShowsWhileBannedAndOnlyAnUnbannedPlayersMatchButtonOpensTheMatch()
     {
-        MenuFunctions menu;
-        using (var game = MenuFunctionsStarted(out menu))
+        using (var game = new TestGame())
         {
-            game.Find<MasterManager>().Banned = true;
+            game.ToMenu();
+            MasterManager master = game.Find<MasterManager>();
+            master.Banned = true;
+            MenuFunctions banned = BuildMenuFunctions();
             game.Frames(1);
-            Assert.True(menu.BanUI.activeSelf);
-            game.Find<MasterManager>().Banned = false;
+            Assert.True(banned.BanUI.activeSelf);
+            banned.PlayGameTDM.onClick.Invoke();
+            game.Frames(2);
+            Assert.Equal("MenuWork", EngineHost.ActiveSceneName);
+
+            master.Banned = false;
+            MenuFunctions menu = BuildMenuFunctions();
             game.Frames(1);
             Assert.False(menu.BanUI.activeSelf);
+            menu.PlayGameTDM.onClick.Invoke();
+            game.Frames(2);
+            Assert.Equal(MatchScene.DeathMatch, EngineHost.ActiveSceneName);
         }
     }
 

@@ -56,7 +56,8 @@ public class MenuTests
         {
             game.ToMenu();
             game.Do("click OyunMenu.GeriAyarlarQuality", "click OyunMenu.AyarlarShadows", "click OyunMenu.GeriAyarlarSes",
-                "click OyunMenu.IleriAyarlarSensitivity", "click OyunMenu.TopEkle 2", "click MasterManager.Save");
+                "click OyunMenu.IleriAyarlarSensitivity", "click OyunMenu.TopEkle 2", "set Bandana on", "set SunGlass on", "set skin 2",
+                "click MasterManager.Save");
 
             game.Start();
             game.ToMenu();
@@ -73,6 +74,8 @@ public class MenuTests
             Assert.Equal("1.1", menu.SensitivityText.text);
             Assert.Equal(1.1f, game.Find<MasterManager>().MouseSensitivity, 4);
             Assert.Equal("Top3", ActivePart(menu.CustomCharacter.Tops).name);
+            Assert.True(menu.Bandana.isOn && menu.SunGlass.isOn && menu.CustomCharacter.Bandana.activeSelf);
+            Assert.Equal(2, menu.skin.value);
             Assert.True(menu.Rate.activeSelf);
         }
     }

@@ -75,6 +75,14 @@ public class MasterManager : MonoBehaviour
         }
         else
         {
+            // In the main menu OyunMenu holds the same bandana, sunglasses and skin controls.
+            OyunMenu oyunMenu = FindObjectOfType<OyunMenu>();
+            if (oyunMenu != null)
+            {
+                PlayerPrefs.SetInt("Selected Bandana", oyunMenu.Bandana.isOn ? 1 : 0);
+                PlayerPrefs.SetInt("Selected SunGlass", oyunMenu.SunGlass.isOn ? 1 : 0);
+                PlayerPrefs.SetInt("Selected Skin", oyunMenu.skin.value);
+            }
             PlayerPrefs.SetString("Player Username", Username);
         }
 

@@ -171,6 +171,7 @@ public class MenuFunctions : MonoBehaviour
         Play.onClick.AddListener(masterManager.Save);
         if(!masterManager.Banned)
         {
+            PlayGameTDM.onClick.AddListener(() => masterManager.LoadGameScene("DeathMatch"));
         }
         PlayGameSR.onClick.AddListener(masterManager.LoadSRScene);
         PlayBOT.onClick.AddListener(masterManager.LoadBOTScene);

@@ -26,6 +26,11 @@ public class bl_LoginDataBase
 
     public void SetUserData(string userName, Dictionary<string, string> values)
     {
+        if (string.IsNullOrEmpty(userName))
+        {
+            UnityEngine.Debug.LogWarning("bl_LoginDataBase: no user signed in, nothing stored");
+            return;
+        }
         var all = Load();
         Dictionary<string, string> user;
         if (!all.TryGetValue(userName, out user))
