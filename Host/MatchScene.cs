@@ -33,6 +33,11 @@ namespace GameHost
             enemy.tag = "Enemy";
             Box(enemy, new Vector3(0, 1, 0), new Vector3(3, 2, 1));
             enemy.AddComponent<Invector.vCharacterController.AI.vControlAICombat>();
+            // Its corpse waits for ZombiYokEt instead of timing out, and every client removes its copy.
+            View(enemy, 5);
+            CustomDestroy corpse = enemy.AddComponent<CustomDestroy>();
+            corpse.Pooled = true;
+            corpse.DestroyUnq = true;
         }
 
         public static void Build(MatchType type)

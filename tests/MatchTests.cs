@@ -541,6 +541,13 @@ public class MatchTests
             game.Frames(30);
 
             Assert.Contains("Enemy is dead", game.Log.ToString());
+            PlayerInfo info = game.Find<GlobalNetworkControl>().OurPlayer.GetComponent<PlayerInfo>();
+            Assert.Equal(1, (int)info.Kills);
+            Assert.Equal(1, (int)info.CoinsEarned);
+            Assert.NotNull(TestGame.Named("Enemy"));
+            game.Do("release Fire1");
+            game.Frames(250);
+            Assert.Null(TestGame.Named("Enemy"));
         }
     }
 }

@@ -626,8 +626,17 @@ public class PlayerTests
             game.Frames(3);
             Assert.Equal(11, wc.CurrentGun.GetComponent<WeaponInfo>().AmmoLeft);
             Rival.Near(wc.PistolPlaceBlindFire.position, wc.CurrentGun.transform.position);
+            Assert.False(cover.CoverOutLeft || cover.CoverOutRight);
 
-            game.Do("release Fire1", "press Jump");
+            // At the wall's right end the right ray passes it: only CoverLeft leads along the cover.
+            crate.transform.position = me.transform.position - me.transform.right * 0.8f + me.transform.forward * 1.2f;
+            game.Do("release Fire1", "axis Horizontal 1", "axis CoverLeft -1");
+            game.Frames(3);
+            Assert.True(cover.CoverOutRight);
+            Assert.False(cover.CoverOutLeft);
+            Assert.Equal(-1f, me.GetComponent<AnimStates>().Direction);
+
+            game.Do("axis Horizontal 0", "axis CoverLeft 0", "press Jump");
             game.Frames(2);
             Assert.True(anim.GetBool("Roll"));
             Assert.False(cover.Cover);
@@ -656,6 +665,7 @@ public class PlayerTests
             Assert.False(parkour.PHigh);
             game.Frames(1);
             Assert.False(parkour.PLow);
+            Assert.True(anim.GetBool("PLow") && anim.GetBool("PJump"));
 
             GameObject ramp = new GameObject("Ramp");
             ramp.tag = "Slide";

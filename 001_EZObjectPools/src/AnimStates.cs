@@ -19,10 +19,12 @@ public class AnimStates : MonoBehaviour
     public bool Falling;
 
     Animator anim;
+    ParkourDetecter parkour;
 
     void Awake()
     {
         anim = GetComponent<Animator>();
+        parkour = GetComponent<ParkourDetecter>();
     }
 
     void Update()
@@ -41,6 +43,12 @@ public class AnimStates : MonoBehaviour
         anim.SetBool("Aggressive", Aggressive);
         anim.SetBool("Taunt", Taunting);
         anim.SetBool("Falling", Falling);
+
+        //the parkour animations start from these and set the ParkourState curve
+        anim.SetBool("PLow", parkour.PLow);
+        anim.SetBool("PHigh", parkour.PHigh);
+        anim.SetBool("PDense", parkour.PDense);
+        anim.SetBool("PJump", parkour.PJump);
 
         //the firing layer of the controller would give this; WeaponControl fires while it is above 0.5
         anim.SetFloat("FireFree", Firing ? 1 : 0);

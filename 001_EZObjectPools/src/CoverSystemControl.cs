@@ -238,11 +238,11 @@ public class CoverSystemControl : MonoBehaviour //scripti sadece cazibe modeli k
             if (Physics.Raycast(ray3, out rHit3, cvrdCloseDist))
             {
                 CoverOutLeft = false;
-            }
+            } else CoverOutLeft = true;
             if (Physics.Raycast(ray4, out rHit4, cvrdCloseDist))
             {
                 CoverOutRight = false;
-            }
+            } else CoverOutRight = true;
         } else
         {
             CoverOutLeft = false;

@@ -1,4 +1,5 @@
-// Stand-in for the Invector AI package: a plain health that damage lowers.
+// Stand-in for the Invector AI package: a plain health that damage lowers; its death credits the
+// attacker and hands the corpse to CustomDestroy.
 using UnityEngine;
 
 namespace Invector
@@ -19,6 +20,12 @@ namespace Invector
             {
                 isDead = true;
                 Debug.Log(name + " is dead");
+                // The death hands on to the game: the kill to the attacker, the corpse removed.
+                if (Attacker != null)
+                    Attacker.GetComponent<PlayerInfo>().ZombieKillGuncelle();
+                CustomDestroy corpse = GetComponent<CustomDestroy>();
+                if (corpse != null)
+                    corpse.ZombiYokEt();
             }
         }
     }
