@@ -113,7 +113,6 @@ namespace GameHost
             ClassSetup classIcon = Add<ClassSetup>("Primary", gnc.GameUI);
             gnc.Primary = classIcon.gameObject.AddComponent<UnityEngine.UI.RawImage>();
             Fill(classIcon);
-            gnc.smoke = Inactive(Prefabs.Smoke, gnc.GameUI);
 
             gnc.ServerName = "v1";
             gnc.pool = pool;

@@ -78,18 +78,21 @@ public class MatchTests
     }
 
     [Fact]
-    public void RedTeamIsNotBalancedOutsideTeamModes()
+    public void TeamsAreNotBalancedOutsideTeamModes()
     {
-        using (var game = new TestGame())
+        foreach (int team in new[] { 0, 1 })
         {
-            game.ToMap("BotMap");
-            OtherPlayerRow(0);
-            OtherPlayerRow(0);
-            game.Frames(1);
+            using (var game = new TestGame())
+            {
+                game.ToMap("BotMap");
+                OtherPlayerRow(team);
+                OtherPlayerRow(team);
+                game.Frames(1);
 
-            game.Do("click GlobalNetworkControl.Spawn 0", "click GlobalNetworkControl.RealSpawn 0");
+                game.Do("click GlobalNetworkControl.Spawn " + team, "click GlobalNetworkControl.RealSpawn 0");
 
-            Assert.True(Gnc(game).spawned);
+                Assert.True(Gnc(game).spawned);
+            }
         }
     }
 
@@ -185,6 +188,24 @@ public class MatchTests
 
             for (int i = 0; i < 12; i++) game.Do("click GlobalNetworkControl.GeriAyarlarSensitivity");
             Assert.Equal("0.1", gnc.SensitivityText.text);
+        }
+    }
+
+    [Fact]
+    public void MissingSettingsGetTheMenusDefaults()
+    {
+        using (var game = new TestGame())
+        {
+            game.ToMenu();
+            foreach (string key in new[] { "Sensitivity", "AIMSensitivity", "Volume" }) PlayerPrefs.DeleteKey(key);
+            game.Do("click OyunMenu.DMMap " + MatchScene.DeathMatch);
+            game.Frames(5);
+
+            GlobalNetworkControl gnc = Gnc(game);
+            Assert.Equal(1f, game.Find<MasterManager>().MouseSensitivity);
+            Assert.Equal("0.5", gnc.AIMSensitivityText.text);
+            Assert.Equal("%100", gnc.VolumeText.text);
+            Assert.Equal(1f, AudioListener.volume);
         }
     }
 
@@ -292,7 +313,7 @@ public class MatchTests
     }
 
     [Fact]
-    public void CapturingTheObjectiveEmptiesTheOtherTeamsTicketsAndWins()
+    public void CapturingTheObjectiveTakesAHundredOfTheOtherTeamsTicketsOnce()
     {
         using (var game = new TestGame())
         {
@@ -303,14 +324,14 @@ public class MatchTests
             Assert.True(objective.Completion2 > 0);
             Assert.Equal(0f, objective.Completion);
 
+            mm.Team2_Tickets = 150;
             objective.Completion2 = 99.95f;
             game.Frames(5);
 
             Assert.True(objective.End);
-            Assert.Equal("0", mm.Team2Ticket.text);
+            Assert.Equal("50", mm.Team2Ticket.text);
             Assert.Equal("50", mm.Team1Ticket.text);
-            Assert.True(mm.MatchEnded);
-            Assert.True(mm.Victory.activeSelf);
+            Assert.False(mm.MatchEnded);
         }
     }
 

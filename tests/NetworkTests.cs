@@ -40,6 +40,7 @@ public class NetworkTests
             Assert.Same(holder, grown.transform.parent);
             Assert.False(grown.activeSelf);
             Assert.Equal(Prefabs.Impact + "(Clone)", grown.name);
+            Assert.True(grown.GetComponent<NetworkedPoolObject>().InPool);
         }
     }
 
@@ -57,8 +58,10 @@ public class NetworkTests
             Assert.Same(muzzle, pool.GetNetworkObject2(Prefabs.Muzzle, holder));
 
             muzzle.SetActive(true);
-            Assert.NotSame(muzzle, pool.GetNetworkObject2(Prefabs.Muzzle, holder));
+            GameObject grown = pool.GetNetworkObject2(Prefabs.Muzzle, holder);
+            Assert.NotSame(muzzle, grown);
             Assert.Equal(32, holder.childCount);
+            Assert.True(grown.GetComponent<NetworkedPoolObject>().InPool);
         }
     }
 

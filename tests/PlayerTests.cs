@@ -81,13 +81,14 @@ public class PlayerTests
             Animator anim = game.Spawn().GetComponent<Animator>();
             game.Do("axis Vertical 1", "axis Horizontal 0.5", "hold Sprint");
             game.Frames(2);
-            Assert.Equal(2f, anim.GetFloat("Speed"));
+            Assert.Equal(1f, anim.GetFloat("Speed"));
             Assert.Equal(0.5f, anim.GetFloat("Direction"));
             Assert.True(anim.GetBool("Sprint"));
 
             game.Do("press ToggleMovement", "release Sprint");
             game.Frames(3);
             Assert.True(anim.GetBool("ToggleRun"));
+            Assert.Equal(2f, anim.GetFloat("Speed"));
             Assert.Equal(1f, anim.GetFloat("Direction"));
             Assert.False(anim.GetBool("Sprint"));
         }
@@ -198,8 +199,8 @@ public class PlayerTests
             game.Frames(40);
             Assert.True(gnc.SniperAim.activeSelf);
 
-            game.Do("press TakeZoom");
-            game.Frames(2);
+            game.Do("hold TakeZoom");   // held, it zooms once
+            game.Frames(3);
             Assert.True(me.GetComponent<Animator>().GetBool("Scoped"));
             Assert.True(gnc.SniperScope.activeSelf);
             Assert.False(gnc.NormalAim.activeSelf);
@@ -597,6 +598,40 @@ public class PlayerTests
         }
     }
 
+    // ---- a player without a view (single player) ----
+
+    [Fact]
+    public void APlayerWithoutAViewDeploysItsSkillHitsKillsAndTakesCover()
+    {
+        using (var game = new TestGame())
+        {
+            GameObject me;
+            GameObject foe = Rival.AimedAt(game, out me);
+            foe.GetComponent<BoxCollider>().enabled = false;   // the shot meets the chest's hit zone
+            foe.GetComponent<Health>().health = 30;
+            Object.DestroyImmediate(me.GetComponent<PhotonView>());
+            me.GetComponent<PlayerInfo>().SkillLevel = 3;
+
+            game.Do("press G");
+            game.Frames(1);
+            Assert.Equal(3, Assert.Single(me.GetComponent<SkillsSystem>().spawnedCount).GetComponent<SkillLevel>().Level);
+
+            game.Do("hold Fire1");
+            game.Frames(3);
+            Assert.Equal(15f, foe.GetComponent<Health>().health);
+            Assert.False(game.Find<GlobalNetworkControl>().Kill.activeSelf);
+            game.Frames(13);
+            Assert.True(game.Find<GlobalNetworkControl>().Kill.activeSelf);
+
+            GameObject crate = new GameObject("Crate");
+            crate.transform.position = me.transform.position + me.transform.forward * 1.5f;
+            crate.AddComponent<BoxCollider>().size = new Vector3(2, 2.4f, 0.5f);
+            game.Do("release Fire1", "release Fire2", "press TakeCover");
+            game.Frames(2);
+            Assert.True(me.GetComponent<CoverSystemControl>().Cover);
+        }
+    }
+
     // ---- cover, parkour and grounding, ladders ----
 
     [Fact]
@@ -768,6 +803,7 @@ public class PlayerTests
             anim.SetFloat("BZWep", 1);
             game.Frames(1);
             Assert.Equal(0f, anim.GetIKPositionWeight(AvatarIKGoal.RightHand));
+            Assert.Equal(0f, anim.GetIKPositionWeight(AvatarIKGoal.LeftHand));
             Rival.Near(me.GetComponent<WeaponControl>().HandPos.position, pistol.transform.position);
         }
     }

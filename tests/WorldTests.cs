@@ -71,6 +71,7 @@ public class WorldTests
             TripMineDetect mine = Only<TripMineDetect>();
             Assert.Equal("TripMineRogue", mine.transform.root.name.Replace("(Clone)", ""));
             Vector3 spot = mine.transform.root.position;
+            mine.transform.root.position = spot + new Vector3(0, 0.7f, 0);   // level with two hit zones at once
 
             GameObject mate = Rival.Join(0, spot);
             GameObject foe = Rival.Join(1, spot + new Vector3(6, 0, 0));
@@ -82,7 +83,7 @@ public class WorldTests
             Assert.True(mine == null);
             Assert.True(foe.GetComponent<Health>().health <= 0);
             Assert.Equal(100f, mate.GetComponent<Health>().health);
-            Assert.NotNull(game.Find<ExplosionDeath>());
+            Only<ExplosionDeath>();
         }
     }
 
@@ -200,6 +201,8 @@ public class WorldTests
         {
             game.Spawn();
             CarHealth car = Car(new Vector3(20, 0, 20));
+            GameObject foe = Rival.Join(1, new Vector3(22, 0, 20));
+            game.Frames(Rival.ProtectionFrames);
             PhotonView view = car.GetComponent<PhotonView>();
             view.RPC("Takedamage", PhotonTargets.AllBuffered, 60f);
             game.Frames(1);
@@ -212,6 +215,8 @@ public class WorldTests
             Assert.True(car.BurntSkin.gameObject.activeSelf);
             Assert.False(car.DefaultSkin.gameObject.activeSelf);
             Assert.NotNull(game.Find<ExplosionDeath>());
+            Assert.True(foe.GetComponent<Health>().health <= 0);   // the blast has no owner, so no killer
+            Assert.Null(foe.GetComponent<Health>().Killer);
         }
     }
 

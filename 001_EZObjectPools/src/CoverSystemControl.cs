@@ -48,7 +48,7 @@ public class CoverSystemControl : MonoBehaviour //scripti sadece cazibe modeli k
 
     void Update()
     {
-        if (GetComponent<PhotonView>().isMine)
+        if (!GetComponent<PhotonView>() || GetComponent<PhotonView>().isMine)
         {
             if (Cover)
             {

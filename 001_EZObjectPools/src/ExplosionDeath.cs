@@ -54,7 +54,8 @@ public class ExplosionDeath : Photon.MonoBehaviour
 
          }
 
-        if (other.gameObject.tag == "Player" && other.gameObject.GetComponent<PhotonView>())
+        // Only the master sends the damage, so it lands once whatever the number of clients.
+        if (other.gameObject.tag == "Player" && other.gameObject.GetComponent<PhotonView>() && PhotonNetwork.isMasterClient)
         {
             other.gameObject.GetComponent<PhotonView>().RPC("Takedamage2", PhotonTargets.AllBuffered, 100f, OwnerID, TeamNo);
         }

@@ -21,7 +21,10 @@ public class FistDamage : MonoBehaviour
         {
            if (photonFist)
             {
-                GameObject explosion = PhotonNetwork.Instantiate(bloodfx.name, this.transform.position, this.transform.rotation, 0);
+                if (plyahealth.gameObject.GetComponent<PhotonView>().isMine)
+                {
+                    GameObject explosion = PhotonNetwork.Instantiate(bloodfx.name, this.transform.position, this.transform.rotation, 0);
+                }
                 AudioSource.PlayClipAtPoint(SFXHit, transform.position, 1f);
                 if (other.GetComponent<Hitmark>().HealthScript.alive == true && plyahealth.gameObject.GetComponent<PhotonView>().isMine)
                 {

@@ -106,9 +106,8 @@ public class GlobalNetworkControl : Photon.MonoBehaviour
 
         int T1No = 0, T2No = 0;
 
-        // The unboxing casts throw if any player in the room lacks these properties, which can
-        // happen for someone who is connected but has not spawned yet.
-        var players = from p in PhotonNetwork.playerList orderby (int)p.CustomProperties["ScoreEarned"] descending select p;
+        // Players who are connected but have not spawned yet have no properties and are skipped.
+        var players = from p in PhotonNetwork.playerList where p.CustomProperties["ScoreEarned"] != null orderby (int)p.CustomProperties["ScoreEarned"] descending select p;
 
         
         foreach (PhotonPlayer p in players)
@@ -177,7 +176,7 @@ public class GlobalNetworkControl : Photon.MonoBehaviour
 
         int T1No = 0, T2No = 0;
 
-        var players = from p in PhotonNetwork.playerList orderby (int)p.CustomProperties["ScoreEarned"] descending select p;
+        var players = from p in PhotonNetwork.playerList where p.CustomProperties["ScoreEarned"] != null orderby (int)p.CustomProperties["ScoreEarned"] descending select p;
 
 
         foreach (PhotonPlayer p in players)
@@ -292,20 +291,19 @@ public class GlobalNetworkControl : Photon.MonoBehaviour
         FPS = PlayerPrefs.GetString("FPS");
         FPSText.text = string.Empty + PlayerPrefs.GetString("FPS");
 
-        // If the key is missing, GetFloat returns 0, which is below the 0.1 lower bound.
-        // GeriAyarlarSensitivity then refuses to decrease it any further.
-        Sensitivity = PlayerPrefs.GetFloat("Sensitivity");
+        // A missing key gives the menu's defaults, 1 and 0.5.
+        Sensitivity = PlayerPrefs.GetFloat("Sensitivity", 1);
         SensitivityText.text = string.Empty + Mathf.Round(Sensitivity * 100f) / 100f;
 
-        AIMSensitivity = PlayerPrefs.GetFloat("AIMSensitivity");
+        AIMSensitivity = PlayerPrefs.GetFloat("AIMSensitivity", 0.5f);
         AIMSensitivityText.text = string.Empty + Mathf.Round(AIMSensitivity * 100f) / 100f;
 
         masterManager.MouseSensitivity = Sensitivity;
 
-        Volume = PlayerPrefs.GetFloat("Volume");
+        Volume = PlayerPrefs.GetFloat("Volume", 100);
         VolumeText.text = "%" + Volume;
         // Volume is stored as a percentage from 0 to 100 and shown with a leading "%". If the key
-        // has never been saved, GetFloat returns 0, so the game starts muted.
+        // has never been saved, it is the menu's default of 100.
         AudioListener.volume = Volume / 100;
 
         Language = PlayerPrefs.GetString("Language");
@@ -526,8 +524,8 @@ public class GlobalNetworkControl : Photon.MonoBehaviour
         }
         if (SelectedTeam == 1)
         {
-            // Unlike team 0, this balance check runs in every match type, not only in team modes.
-            if (BluePlayers.Length <= RedPlayers.Length)
+            // As for team 0, the balance is checked only in team modes.
+            if (BluePlayers.Length <= RedPlayers.Length || (MM_Script.TypeOfMatch != MatchType.TeamDeathMatch && MM_Script.TypeOfMatch != MatchType.TDM))
             {
                 // The team rotation is passed to Instantiate only; unlike the red path, it is not
                 // reapplied to the transform afterwards.
@@ -639,8 +637,7 @@ public class GlobalNetworkControl : Photon.MonoBehaviour
             {
                 OurPlayer.GetComponent<UIControl>().MyClassSkill = smoke;
                 OurPlayer.GetComponent<SkillsSystem>().SkillClass = PlayerClass.Recon;
-                // Recon's skill object is the "smoke" class UI object, not the Smoke object.
-                OurPlayer.GetComponent<SkillsSystem>().SkillObj = smoke;
+                OurPlayer.GetComponent<SkillsSystem>().SkillObj = Smoke;
                 SmokeButton.SetActive(true);
                 OurPlayer.GetComponent<SkillsSystem>().useAnim = true;
 

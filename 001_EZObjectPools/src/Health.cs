@@ -223,7 +223,12 @@ public class Health : Photon.MonoBehaviour {
         if (SpawnProtection)
             return;
 
-
+        // Hits without photon pass 0: with no attacker view, the damage lands as it is.
+        if (PhotonView.Find(KillerID) == null)
+        {
+            health = health - damage;
+            return;
+        }
         Attacker = PhotonView.Find(KillerID).gameObject;
         if (Attacker.GetComponent<PlayerInfo>().TeamNo != GetComponent<PlayerInfo>().TeamNo)
         {
@@ -245,7 +250,8 @@ public class Health : Photon.MonoBehaviour {
             return;
 
 
-        Attacker = PhotonView.Find(KillerID).gameObject;
+        // A vehicle's explosion has no owner (id 0), so it has no attacker either.
+        Attacker = PhotonView.Find(KillerID) ? PhotonView.Find(KillerID).gameObject : null;
         if (TeamNo != GetComponent<PlayerInfo>().TeamNo)
         {
 

@@ -56,11 +56,13 @@ public class IKControl : MonoBehaviour
 
             }
 
-            //if the IK is not active, set the position and rotation of the hand and head back to the original position
+            //if the IK is not active, set the position and rotation of the hands and head back to the original position
             else
             {
                 animator.SetIKPositionWeight(AvatarIKGoal.RightHand, 0);
                 animator.SetIKRotationWeight(AvatarIKGoal.RightHand, 0);
+                animator.SetIKPositionWeight(AvatarIKGoal.LeftHand, 0);
+                animator.SetIKRotationWeight(AvatarIKGoal.LeftHand, 0);
 
                 animator.SetLookAtWeight(0);
             }

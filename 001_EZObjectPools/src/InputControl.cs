@@ -210,9 +210,9 @@ public class InputControl : MonoBehaviour
         }
         else
         {
-            // Vertical is doubled even without ToggleRun, but Horizontal is not.
+            // Without ToggleRun neither axis is doubled, so full input gives walking speed.
             if (Cover_Script.Cover == false)
-                v = CF2Input.GetAxis("Vertical") * 2;
+                v = CF2Input.GetAxis("Vertical");
             
             if (Cover_Script.Cover == false)
                 H = CF2Input.GetAxis("Horizontal");
@@ -341,8 +341,8 @@ public class InputControl : MonoBehaviour
                     GetComponent<UIControl>().Crosshair.GetComponent<Animator>().ResetTrigger("Scope");
                 }
 
-                // GetButton is held-state, so holding TakeZoom flips the zoom every frame.
-                if (CF2Input.GetButton("TakeZoom") == true && !Weap_Script.BlockedAim)
+                // Each press of TakeZoom flips the zoom once.
+                if (CF2Input.GetButtonDown("TakeZoom") == true && !Weap_Script.BlockedAim)
                 {
                      if (!ZoomTaked)
                      {

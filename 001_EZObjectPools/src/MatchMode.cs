@@ -144,7 +144,8 @@ public class MatchMode : Photon.PunBehaviour
         if (TypeOfMatch == MatchType.Offline)
         {
             PhotonNetwork.offlineMode = true;
-            PhotonNetwork.CreateRoom(OfflineRoomName + UnityEngine.Random.Range(0, 100));
+            if (!PhotonNetwork.inRoom)
+                PhotonNetwork.CreateRoom(OfflineRoomName + UnityEngine.Random.Range(0, 100));
 
             GetComponent<GlobalNetworkControl>().masterManager.XP = GetComponent<GlobalNetworkControl>().OurPlayer.GetComponent<Score>().MyScore;
         }
@@ -459,8 +460,8 @@ public class MatchMode : Photon.PunBehaviour
         Team2KillsEnd.text = Team2_kills.ToString();
         Team2ScoreEnd.text = Team2_Score.ToString();
         Team1ScoreEnd.text = Team1_Score.ToString();
-        Team2_kills = Team2_TotalTickets - Team1_Tickets;
-        Team1_Kills = Team1_TotalTickets - Team2_Tickets;
+        Team2_kills = Team1_TotalTickets - Team1_Tickets;
+        Team1_Kills = Team2_TotalTickets - Team2_Tickets;
     }
 
     void KillEnd()

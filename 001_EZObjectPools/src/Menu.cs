@@ -113,7 +113,7 @@ public class Menu : MonoBehaviour {
 			Debug.Log("Premium Mevcut");
 		}
         Basladi = PlayerPrefs.GetInt("Basladi"); //Daha onceden giris yapilmis mi kontrol et
-		if (ObscuredPrefs.GetInt("Basladi") == 1) { //Daha onceden giris yapilmissa guncelle
+		if (PlayerPrefs.GetInt("Basladi") == 1) { //Daha onceden giris yapilmissa guncelle
 			Debug.Log("Daha Once Basladi");
 			// Stored values are loaded into obscured fields so they stay encoded in memory too.
 			Rated = ObscuredPrefs.GetInt("Rated");

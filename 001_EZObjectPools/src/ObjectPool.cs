@@ -246,6 +246,7 @@ public class ObjectPool : Photon.MonoBehaviour
 
         // All objects busy: the pool grows by one, so it never returns null.
         GameObject go = CreateNetworkObject(pathToObject, poolHolder);
+        go.GetComponent<NetworkedPoolObject>().InPool = true;
 
         // Receivers skip ids they already have.
         pView.RPC("AddToPoolList", PhotonTargets.Others, go.GetPhotonView().viewID);
@@ -266,6 +267,7 @@ public class ObjectPool : Photon.MonoBehaviour
         }
 
         GameObject go = CreateNetworkObject2(pathToObject, poolHolder);
+        go.GetComponent<NetworkedPoolObject>().InPool = true;
 
         pView.RPC("AddToPoolList", PhotonTargets.Others, go.GetPhotonView().viewID);
 

@@ -72,14 +72,14 @@ public class Objective : Photon.MonoBehaviour
 		
         if (!Match_Settings.MatchEnded)
         {
-            if (Completion >= 100)
+            if (Completion >= 100 && !addedScoreCT)
             {
                 Match_Settings.Team1_Tickets = Match_Settings.Team1_Tickets - 100;
                 addedScoreCT = true;
                 End = true;
             }
 
-            if (Completion2 >= 100)
+            if (Completion2 >= 100 && !addedScoreCT)
             {
                 Match_Settings.Team2_Tickets = Match_Settings.Team2_Tickets - 100;
                 addedScoreCT = true;

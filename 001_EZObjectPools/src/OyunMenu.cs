@@ -136,7 +136,7 @@ public class OyunMenu : MonoBehaviour {
 
 		// The "Basladi" flag of 1 separates a returning player, whose saved settings are loaded,
 		// from a first launch, which writes the defaults.
-		if (ObscuredPrefs.GetInt ("Basladi") == 1) {
+		if (PlayerPrefs.GetInt ("Basladi") == 1) {
 			Debug.Log ("Daha Once Basladi");
 			Rated = ObscuredPrefs.GetInt ("Rated");
 			LimitedTime = ObscuredPrefs.GetInt ("LimitedTime");
@@ -891,7 +891,7 @@ public class OyunMenu : MonoBehaviour {
 	public void GetSave () {
 		// Outfit choices are read back into the dropdowns only on a returning launch. On a first
 		// launch the dropdowns keep their scene values.
-		if (ObscuredPrefs.GetInt ("Basladi") == 1) {
+		if (PlayerPrefs.GetInt ("Basladi") == 1) {
 			Debug.Log ("Kıyafetler Yükleniyor.");
 
 			Face.value = PlayerPrefs.GetInt ("Selected Face");

@@ -120,9 +120,10 @@ public class SkillsSystem : Photon.MonoBehaviour {
         if (!GetComponent<PhotonView>())
         {
             //If you choose to play singleplayer
-            GameObject Oobj = Instantiate(SkillObj, SpawnPositionHand.position, SpawnPositionHand.rotation);
+            GameObject Oobj = Instantiate(SkillObj, spawnPos.position, spawnPos.rotation);
             spawnedCount.Add(Oobj);
-            Oobj.GetComponent<ObjeID>().OwnerID = GetComponent<PhotonView>().viewID;
+            // Without a view there is no owner id to give, so it stays 0.
+            Oobj.GetComponent<ObjeID>().OwnerID = 0;
             if (useAnim == true)
             {
                 // Offline throws use VelocityChange at 100, while online uses a plain force of
@@ -170,8 +171,8 @@ public class SkillsSystem : Photon.MonoBehaviour {
         }
 
         // The announcement colour comes from the team: team 0 and team 1 each get their own. Other
-        // teams send no message.
-        if (GetComponent<PhotonView>().isMine)
+        // teams send no message, and neither does a player without a view.
+        if (GetComponent<PhotonView>() && GetComponent<PhotonView>().isMine)
         {
             if (SkillObj.name == "HealthGenerate")
             {

@@ -28,6 +28,7 @@ public class Startup : MonoBehaviour
 	public GameObject LoadingScreen;
     private AsyncOperation async;
 	public string version;
+	bool versionChecked;
 
     public CanvasGroup target;
 
@@ -96,8 +97,7 @@ public class Startup : MonoBehaviour
         }
         StartCoroutine(LoadScene2());
 		StartCoroutine(GetVersion());
-        // LoadScene reads version once waitingTime elapses, so GetVersion must have finished by
-        // then.
+        // LoadScene reads version once waitingTime has elapsed and GetVersion has finished.
         Invoke("LoadScene", waitingTime);
 
 
@@ -132,6 +132,11 @@ public class Startup : MonoBehaviour
 
     void LoadScene()
     {
+		// On a slow network the check is still running: look again in a second.
+		if (!versionChecked) {
+			Invoke("LoadScene", 1);
+			return;
+		}
 		// HATA1 and HATA2 are written by GetVersion on failure. Any other text is compared exactly
 		// with Application.version, and any difference counts as an update.
 		if(version == "HATA1"){
@@ -200,5 +205,6 @@ public class Startup : MonoBehaviour
 		} else {
 			Debug.Log("YENİ GÜNCELLEME VAR! " + version);
 		}
+		versionChecked = true;
 	}
 }

@@ -7,6 +7,7 @@ public class TripMineDetect : MonoBehaviour
 	public GameObject Emission;
 	public Transform SpawnPosition;
 	SphereCollider m_Collider;
+	bool fired;
 	// Use this for initialization
 	void Start() 
 	{
@@ -25,16 +26,19 @@ public class TripMineDetect : MonoBehaviour
 
 	void OnTriggerEnter(Collider other) 
 	{
-		// A hit zone sets it off only on the master client and only for a player on another team.
-		if(other.gameObject.GetComponent<Hitmark>())
+		// A hit zone sets it off only on the master client and only for a player on another team,
+		// and only once, though several hit zones may enter before the mine is gone.
+		if(other.gameObject.GetComponent<Hitmark>() && !fired)
 			if(other.gameObject.GetComponent<Hitmark>().HealthScript.gameObject.GetComponent<PlayerInfo>().TeamNo!=transform.root.GetComponent<ObjeID>().TeamNo && PhotonNetwork.isMasterClient)
 			{
+				fired = true;
 				int tmp1 = PhotonNetwork.AllocateViewID();
 				GetComponent<PhotonView>().RPC("EmitExplosion", PhotonTargets.AllBuffered, tmp1);
 			}
-		// Colliders tagged Enemy set it off whatever their team.
-		if(other.gameObject.tag=="Enemy")
+		// Colliders tagged Enemy set it off whatever their team, also on the master client only.
+		if(other.gameObject.tag=="Enemy" && PhotonNetwork.isMasterClient && !fired)
 		{
+			fired = true;
 			int tmp1 = PhotonNetwork.AllocateViewID();
 			GetComponent<PhotonView>().RPC("EmitExplosion", PhotonTargets.AllBuffered, tmp1);
 		}

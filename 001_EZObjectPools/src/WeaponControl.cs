@@ -556,7 +556,7 @@ public class WeaponControl : Photon.MonoBehaviour
                             // DamageMultiplier, added rather than multiplied, e.g. 20 + 5 = 25.
                             hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.gameObject.GetComponent<PhotonView>()
                                 .RPC("Takedamage", PhotonTargets.AllBuffered,
-                                    damage + hit.collider.gameObject.GetComponent<Hitmark>().DamageMultiplier, GetComponent<PhotonView>().viewID);
+                                    damage + hit.collider.gameObject.GetComponent<Hitmark>().DamageMultiplier, GetComponent<PhotonView>() ? GetComponent<PhotonView>().viewID : 0);
                         }
                         else
                         {
@@ -575,8 +575,8 @@ public class WeaponControl : Photon.MonoBehaviour
                             GetComponent<Score>().MyScore += 60;
                         }
 
-                        //score add
-                        if (hit.collider.gameObject.GetComponent<Health>().health <= damage && GetComponent<PhotonView>().isMine)
+                        //score add: the damage has already been taken here
+                        if (hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.health < 1 && (!GetComponent<PhotonView>() || GetComponent<PhotonView>().isMine))
                         {
                             GetComponent<UIControl>().GotAKill();
                             if (GetComponent<Score>())
