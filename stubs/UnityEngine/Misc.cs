@@ -17,8 +17,3 @@ namespace UnityEngine.AI
 {
     internal static class Placeholder { }
 }
-
-namespace UnityScript.Lang
-{
-    internal static class Placeholder { }
-}
