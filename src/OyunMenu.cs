@@ -193,7 +193,7 @@ public class OyunMenu : MonoBehaviour {
 			VolumeText.text = "%" + Volume;
 			// Volume is kept on a 0 to 100 scale and the listener uses 0 to 1. For example, 70
 			// becomes 0.7.
-			AudioListener.volume = (float)(Volume / 100f);
+			AudioListener.volume = Volume / 100f;
 
 			Language = PlayerPrefs.GetString ("Language");
 
@@ -239,7 +239,7 @@ public class OyunMenu : MonoBehaviour {
             SaveInfo.m_AmmoLevel = 0;
             SaveInfo.m_SkillLevel = 0;
             SaveInfo.m_SecretLevel = 0;
-            AudioListener.volume = (float)(Volume / 100f);
+            AudioListener.volume = Volume / 100f;
 
 
 
@@ -1536,13 +1536,13 @@ public class OyunMenu : MonoBehaviour {
 		if (Volume <= 0f) {
 			Volume = 100f;
 			VolumeText.text = "%" + Volume;
-			AudioListener.volume = (float)(Volume / 100f);
+			AudioListener.volume = Volume / 100f;
 			PlayerPrefs.SetFloat ("Volume", Volume);
 			PlayerPrefs.Save ();
 		} else {
 			Volume -= 10f;
 			VolumeText.text = "%" + Volume;
-			AudioListener.volume = (float)(Volume / 100f);
+			AudioListener.volume = Volume / 100f;
 			PlayerPrefs.SetFloat ("Volume", Volume);
 			PlayerPrefs.Save ();
 		}	
@@ -1555,13 +1555,13 @@ public class OyunMenu : MonoBehaviour {
 		if (Volume >= 100f) {
 			Volume = 0f;
 			VolumeText.text = "%" + Volume;
-			AudioListener.volume = (float)(Volume / 100f);
+			AudioListener.volume = Volume / 100f;
 			PlayerPrefs.SetFloat ("Volume", Volume);
 			PlayerPrefs.Save ();
 		} else {
 			Volume += 10f;
 			VolumeText.text = "%" + Volume;
-			AudioListener.volume = (float)(Volume / 100f);
+			AudioListener.volume = Volume / 100f;
 			PlayerPrefs.SetFloat ("Volume", Volume);
 			PlayerPrefs.Save ();
 		}	
@@ -1908,19 +1908,19 @@ public class OyunMenu : MonoBehaviour {
 		if (Language == "TURKISH") {
 			SkillNameText.text = "Silahı Gelistir";
 			// Damage and armor show 5% per level. For example, level 3 shows 15% now and 20% next.
-			SkillOldDescText.text = "%" + (int)(SaveInfo.m_AttackLevel * 5) + " Ekstra Hasar";
+			SkillOldDescText.text = "%" + (SaveInfo.m_AttackLevel * 5) + " Ekstra Hasar";
 			if (SaveInfo.m_AttackLevel == 5) {
 				SkillNewDescText.text = ">> MAKSIMUM ULASTIN";
 			} else {
-				SkillNewDescText.text = ">> %" + (int)((SaveInfo.m_AttackLevel + 1) * 5) + " Ekstra Hasar";
+				SkillNewDescText.text = ">> %" + ((SaveInfo.m_AttackLevel + 1) * 5) + " Ekstra Hasar";
 			}
 		} else {
 			SkillNameText.text = "Upgrade Weapon";
-			SkillOldDescText.text = "" + (int)(SaveInfo.m_AttackLevel * 5) + "% Extra Damage";
+			SkillOldDescText.text = "" + (SaveInfo.m_AttackLevel * 5) + "% Extra Damage";
 			if (SaveInfo.m_AttackLevel == 5) {
 				SkillNewDescText.text = ">> MAXED OUT";
 			} else {
-				SkillNewDescText.text = ">> " + (int)((SaveInfo.m_AttackLevel + 1) * 5) + "% Extra Damage";
+				SkillNewDescText.text = ">> " + ((SaveInfo.m_AttackLevel + 1) * 5) + "% Extra Damage";
 			}
 		}
 		if (SaveInfo.m_AttackLevel == 5) {
@@ -1939,19 +1939,19 @@ public class OyunMenu : MonoBehaviour {
 		LevelInfo.text = "" + SaveInfo.m_ArmorLevel + "/5";
 		if (Language == "TURKISH") {
 			SkillNameText.text = "Zırhını Gelistir";
-			SkillOldDescText.text = "%" + (int)(SaveInfo.m_ArmorLevel * 5) + " Hasar Azaltma";
+			SkillOldDescText.text = "%" + (SaveInfo.m_ArmorLevel * 5) + " Hasar Azaltma";
 			if (SaveInfo.m_ArmorLevel == 5) {
 				SkillNewDescText.text = ">> MAKSIMUM ULASTIN";
 			} else {
-				SkillNewDescText.text = ">> %" + (int)((SaveInfo.m_ArmorLevel + 1) * 5) + " Hasar Azaltma";
+				SkillNewDescText.text = ">> %" + ((SaveInfo.m_ArmorLevel + 1) * 5) + " Hasar Azaltma";
 			}
 		} else {
 			SkillNameText.text = "Upgrade Armor";
-			SkillOldDescText.text = "" + (int)(SaveInfo.m_ArmorLevel * 5) + "% Damage Reduction";
+			SkillOldDescText.text = "" + (SaveInfo.m_ArmorLevel * 5) + "% Damage Reduction";
 			if (SaveInfo.m_ArmorLevel == 5) {
 				SkillNewDescText.text = ">> MAXED OUT";
 			} else {
-				SkillNewDescText.text = ">> " + (int)((SaveInfo.m_ArmorLevel + 1) * 5) + "% Damage Reduct..";
+				SkillNewDescText.text = ">> " + ((SaveInfo.m_ArmorLevel + 1) * 5) + "% Damage Reduct..";
 			}
 		}
 		if (SaveInfo.m_ArmorLevel == 5) {
@@ -1970,19 +1970,19 @@ public class OyunMenu : MonoBehaviour {
 			SkillNameText.text = "Bonus Altın";
 			// Bonus coins and ammo show 10% per level. For example, level 2 shows 20% now and 30%
 			// next.
-			SkillOldDescText.text = "%" + (int)(SaveInfo.m_SecretLevel * 10) + " Fazladan Altın";
+			SkillOldDescText.text = "%" + (SaveInfo.m_SecretLevel * 10) + " Fazladan Altın";
 			if (SaveInfo.m_SecretLevel == 5) {
 				SkillNewDescText.text = ">> MAKSIMUM ULASTIN";
 			} else {
-				SkillNewDescText.text = ">> %" + (int)((SaveInfo.m_SecretLevel + 1) * 10) + " Fazladan Altın";
+				SkillNewDescText.text = ">> %" + ((SaveInfo.m_SecretLevel + 1) * 10) + " Fazladan Altın";
 			}
 		} else {
 			SkillNameText.text = "Bonus Coins";
-			SkillOldDescText.text = "" + (int)(SaveInfo.m_SecretLevel * 10) + "% More Coins";
+			SkillOldDescText.text = "" + (SaveInfo.m_SecretLevel * 10) + "% More Coins";
 			if (SaveInfo.m_SecretLevel == 5) {
 				SkillNewDescText.text = ">> MAXED OUT";
 			} else {
-				SkillNewDescText.text = ">> " + (int)((SaveInfo.m_SecretLevel + 1) * 10) + "% More Coins";
+				SkillNewDescText.text = ">> " + ((SaveInfo.m_SecretLevel + 1) * 10) + "% More Coins";
 			}
 		}
 		if (SaveInfo.m_SecretLevel == 5) {
@@ -1999,19 +1999,19 @@ public class OyunMenu : MonoBehaviour {
 		LevelInfo.text = "" + SaveInfo.m_AmmoLevel + "/5";
 		if (Language == "TURKISH") {
 			SkillNameText.text = "Cephane Gelistir";
-			SkillOldDescText.text = "%" + (int)(SaveInfo.m_AmmoLevel * 10) + " Fazladan Mermi";
+			SkillOldDescText.text = "%" + (SaveInfo.m_AmmoLevel * 10) + " Fazladan Mermi";
 			if (SaveInfo.m_AmmoLevel == 5) {
 				SkillNewDescText.text = ">> MAKSIMUM ULASTIN";
 			} else {
-				SkillNewDescText.text = ">> %" + (int)((SaveInfo.m_AmmoLevel + 1) * 10) + " Fazladan Mermi";
+				SkillNewDescText.text = ">> %" + ((SaveInfo.m_AmmoLevel + 1) * 10) + " Fazladan Mermi";
 			}
 		} else {
 			SkillNameText.text = "Upgrade Ammo";
-			SkillOldDescText.text = "" + (int)(SaveInfo.m_AmmoLevel * 10) + "% Extra Ammo";
+			SkillOldDescText.text = "" + (SaveInfo.m_AmmoLevel * 10) + "% Extra Ammo";
 			if (SaveInfo.m_AmmoLevel == 5) {
 				SkillNewDescText.text = ">> MAXED OUT";
 			} else {
-				SkillNewDescText.text = ">> " + (int)((SaveInfo.m_AmmoLevel + 1) * 10) + "% Extra Ammo";
+				SkillNewDescText.text = ">> " + ((SaveInfo.m_AmmoLevel + 1) * 10) + "% Extra Ammo";
 			}
 		}
 		if (SaveInfo.m_AmmoLevel == 5) {
@@ -2100,7 +2100,7 @@ public class OyunMenu : MonoBehaviour {
 
 				if (Language == "TURKISH") {
 					SkillNameText.text = "Silahı Gelistir";
-					SkillOldDescText.text = "%" + (int)(SaveInfo.m_AttackLevel * 5) + " Ekstra Hasar";
+					SkillOldDescText.text = "%" + (SaveInfo.m_AttackLevel * 5) + " Ekstra Hasar";
 					if (SaveInfo.m_AttackLevel == 5) {
 						BuyCoinText.text = "MAKSIMUM";
 						SkillCoins1.text = "MAKSIMUM";
@@ -2108,11 +2108,11 @@ public class OyunMenu : MonoBehaviour {
 					} else {
 						BuyCoinText.text = "" + Levellar [SaveInfo.m_AttackLevel];
 						SkillCoins1.text = "" + Levellar [SaveInfo.m_AttackLevel] + " ALTIN";
-						SkillNewDescText.text = ">> %" + (int)((SaveInfo.m_AttackLevel + 1) * 5) + " Ekstra Hasar";
+						SkillNewDescText.text = ">> %" + ((SaveInfo.m_AttackLevel + 1) * 5) + " Ekstra Hasar";
 					}
 				} else {
 					SkillNameText.text = "Upgrade Weapon";
-					SkillOldDescText.text = "" + (int)(SaveInfo.m_AttackLevel * 5) + "% Extra Damage";
+					SkillOldDescText.text = "" + (SaveInfo.m_AttackLevel * 5) + "% Extra Damage";
 					if (SaveInfo.m_AttackLevel == 5) {
 						SkillNewDescText.text = ">> MAXED OUT";
 						SkillCoins1.text = "MAXED OUT";
@@ -2120,7 +2120,7 @@ public class OyunMenu : MonoBehaviour {
 					} else {
 						BuyCoinText.text = "" + Levellar [SaveInfo.m_AttackLevel];
 						SkillCoins1.text = "" + Levellar [SaveInfo.m_AttackLevel] + " COINS";
-						SkillNewDescText.text = ">> " + (int)((SaveInfo.m_AttackLevel + 1) * 5) + "%  Extra Damage";
+						SkillNewDescText.text = ">> " + ((SaveInfo.m_AttackLevel + 1) * 5) + "%  Extra Damage";
 					}
 				}
 				Level1.text = "" + SaveInfo.m_AttackLevel + "/5";
@@ -2142,7 +2142,7 @@ public class OyunMenu : MonoBehaviour {
 
 				if (Language == "TURKISH") {
 					SkillNameText.text = "Zırhını Gelistir";
-					SkillOldDescText.text = "%" + (int)(SaveInfo.m_ArmorLevel * 5) + " Hasar Azaltma";
+					SkillOldDescText.text = "%" + (SaveInfo.m_ArmorLevel * 5) + " Hasar Azaltma";
 					if (SaveInfo.m_ArmorLevel == 5) {
 						BuyCoinText.text = "MAKSIMUM";
 						SkillCoins2.text = "MAKSIMUM";
@@ -2150,11 +2150,11 @@ public class OyunMenu : MonoBehaviour {
 					} else {
 						BuyCoinText.text = "" + Levellar [SaveInfo.m_ArmorLevel];
 						SkillCoins2.text = "" + Levellar [SaveInfo.m_ArmorLevel] + " ALTIN";
-						SkillNewDescText.text = ">> %" + (int)((SaveInfo.m_ArmorLevel + 1) * 5) + " Hasar Azaltma";
+						SkillNewDescText.text = ">> %" + ((SaveInfo.m_ArmorLevel + 1) * 5) + " Hasar Azaltma";
 					}
 				} else {
 					SkillNameText.text = "Upgrade Armor";
-					SkillOldDescText.text = "" + (int)(SaveInfo.m_ArmorLevel * 5) + "% Damage Reduction";
+					SkillOldDescText.text = "" + (SaveInfo.m_ArmorLevel * 5) + "% Damage Reduction";
 					if (SaveInfo.m_ArmorLevel == 5) {
 						SkillNewDescText.text = ">> MAXED OUT";
 						SkillCoins2.text = "MAXED OUT";
@@ -2162,7 +2162,7 @@ public class OyunMenu : MonoBehaviour {
 					} else {
 						BuyCoinText.text = "" + Levellar [SaveInfo.m_ArmorLevel];
 						SkillCoins2.text = "" + Levellar [SaveInfo.m_ArmorLevel] + " COINS";
-						SkillNewDescText.text = ">> " + (int)((SaveInfo.m_ArmorLevel + 1) * 5) + "% Damage Reduct..";
+						SkillNewDescText.text = ">> " + ((SaveInfo.m_ArmorLevel + 1) * 5) + "% Damage Reduct..";
 					}
 				}
 				Level2.text = "" + SaveInfo.m_ArmorLevel + "/5";
@@ -2182,7 +2182,7 @@ public class OyunMenu : MonoBehaviour {
 
 				if (Language == "TURKISH") {
 					SkillNameText.text = "Cephane Gelistir";
-					SkillOldDescText.text = "%" + (int)(SaveInfo.m_AmmoLevel * 10) + " Fazladan Mermi";
+					SkillOldDescText.text = "%" + (SaveInfo.m_AmmoLevel * 10) + " Fazladan Mermi";
 					if (SaveInfo.m_AmmoLevel == 5) {
 						BuyCoinText.text = "MAKSIMUM";
 						SkillCoins3.text = "MAKSIMUM";
@@ -2190,11 +2190,11 @@ public class OyunMenu : MonoBehaviour {
 					} else {
 						BuyCoinText.text = "" + Levellar [SaveInfo.m_AmmoLevel];
 						SkillCoins3.text = "" + Levellar [SaveInfo.m_AmmoLevel] + " ALTIN";
-						SkillNewDescText.text = ">> %" + (int)((SaveInfo.m_AmmoLevel + 1) * 10) + " Fazladan Mermi";
+						SkillNewDescText.text = ">> %" + ((SaveInfo.m_AmmoLevel + 1) * 10) + " Fazladan Mermi";
 					}
 				} else {
 					SkillNameText.text = "Upgrade Ammo";
-					SkillOldDescText.text = "" + (int)(SaveInfo.m_AmmoLevel * 10) + "% Extra Ammo";
+					SkillOldDescText.text = "" + (SaveInfo.m_AmmoLevel * 10) + "% Extra Ammo";
 					if (SaveInfo.m_AmmoLevel == 5) {
 						SkillNewDescText.text = ">> MAXED OUT";
 						SkillCoins3.text = "MAXED OUT";
@@ -2202,7 +2202,7 @@ public class OyunMenu : MonoBehaviour {
 					} else {
 						BuyCoinText.text = "" + Levellar [SaveInfo.m_AmmoLevel];
 						SkillCoins3.text = "" + Levellar [SaveInfo.m_AmmoLevel] + " COINS";
-						SkillNewDescText.text = ">> " + (int)((SaveInfo.m_AmmoLevel + 1) * 10) + "%  Extra Ammo";
+						SkillNewDescText.text = ">> " + ((SaveInfo.m_AmmoLevel + 1) * 10) + "%  Extra Ammo";
 					}
 				}
 				Level3.text = "" + SaveInfo.m_AmmoLevel + "/5";
@@ -2304,7 +2304,7 @@ public class OyunMenu : MonoBehaviour {
 
 				if (Language == "TURKISH") {
 					SkillNameText.text = "Bonus Altın";
-					SkillOldDescText.text = "%" + (int)(SaveInfo.m_SecretLevel * 10) + " Fazladan Altın";
+					SkillOldDescText.text = "%" + (SaveInfo.m_SecretLevel * 10) + " Fazladan Altın";
 					if (SaveInfo.m_SecretLevel == 5) {
 						BuyCoinText.text = "MAKSIMUM";
 						SkillCoins5.text = "MAKSIMUM";
@@ -2312,11 +2312,11 @@ public class OyunMenu : MonoBehaviour {
 					} else {
 						BuyCoinText.text = "" + Levellar [SaveInfo.m_SecretLevel];
 						SkillCoins5.text = "" + Levellar [SaveInfo.m_SecretLevel] + " ALTIN";
-						SkillNewDescText.text = ">> %" + (int)((SaveInfo.m_SecretLevel + 1) * 10) + " Fazladan Altın";
+						SkillNewDescText.text = ">> %" + ((SaveInfo.m_SecretLevel + 1) * 10) + " Fazladan Altın";
 					}
 				} else {
 					SkillNameText.text = "Bonus Coins";
-					SkillOldDescText.text = "" + (int)(SaveInfo.m_SecretLevel * 10) + "% More Coins";
+					SkillOldDescText.text = "" + (SaveInfo.m_SecretLevel * 10) + "% More Coins";
 					if (SaveInfo.m_SecretLevel == 5) {
 						SkillNewDescText.text = ">> MAXED OUT";
 						SkillCoins5.text = "MAXED OUT";
@@ -2324,7 +2324,7 @@ public class OyunMenu : MonoBehaviour {
 					} else {
 						BuyCoinText.text = "" + Levellar [SaveInfo.m_SecretLevel];
 						SkillCoins5.text = "" + Levellar [SaveInfo.m_SecretLevel] + " COINS";
-						SkillNewDescText.text = ">> " + (int)((SaveInfo.m_SecretLevel + 1) * 10) + "%  More Coins";
+						SkillNewDescText.text = ">> " + ((SaveInfo.m_SecretLevel + 1) * 10) + "%  More Coins";
 					}
 				}
 				Level5.text = "" + SaveInfo.m_SecretLevel + "/5";

@@ -47,7 +47,7 @@ public class TripMineDetect : MonoBehaviour
 	[PunRPC]
 	public void EmitExplosion(int id1)
 	{
-		GameObject impactGO = (GameObject)Instantiate(Emission, SpawnPosition.position, SpawnPosition.rotation);
+		GameObject impactGO = Instantiate(Emission, SpawnPosition.position, SpawnPosition.rotation);
 		impactGO.GetComponent<ObjeID>().OwnerID = transform.root.GetComponent<ObjeID>().OwnerID;
 		impactGO.GetComponent<ObjeID>().TeamNo = transform.root.GetComponent<ObjeID>().TeamNo;
 		PhotonView[] nViews = impactGO.GetComponentsInChildren<PhotonView>();
