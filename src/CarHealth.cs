@@ -63,7 +63,7 @@ public class CarHealth : MonoBehaviour
     {
         if (PhotonNetwork.isMasterClient)
         {
-            GameObject GrenadeClone = PhotonNetwork.Instantiate(Emission.name, SpawnPosition.position, SpawnPosition.rotation, 0);
+            PhotonNetwork.Instantiate(Emission.name, SpawnPosition.position, SpawnPosition.rotation, 0);
 
         }
 

@@ -23,7 +23,7 @@ public class FistDamage : MonoBehaviour
             {
                 if (plyahealth.gameObject.GetComponent<PhotonView>().isMine)
                 {
-                    GameObject explosion = PhotonNetwork.Instantiate(bloodfx.name, this.transform.position, this.transform.rotation, 0);
+                    PhotonNetwork.Instantiate(bloodfx.name, this.transform.position, this.transform.rotation, 0);
                 }
                 AudioSource.PlayClipAtPoint(SFXHit, transform.position, 1f);
                 if (other.GetComponent<Hitmark>().HealthScript.alive == true && plyahealth.gameObject.GetComponent<PhotonView>().isMine)
@@ -39,7 +39,7 @@ public class FistDamage : MonoBehaviour
                 
            
 
-                GameObject explosion = Instantiate(bloodfx, this.transform.position, this.transform.rotation) as GameObject;
+                Instantiate(bloodfx, this.transform.position, this.transform.rotation);
                 AudioSource.PlayClipAtPoint(SFXHit, transform.position, 1f);
                 if (other.GetComponent<Hitmark>().HealthScript.alive == true )
                 {

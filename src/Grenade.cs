@@ -21,8 +21,7 @@ public class Grenade : MonoBehaviour
 		// buffered RPC.
 		if(PhotonNetwork.isMasterClient)
 		{
-			int tmp1 = PhotonNetwork.AllocateViewID();
-			GetComponent<PhotonView>().RPC("EmitExplosion", PhotonTargets.AllBuffered, tmp1);
+			GetComponent<PhotonView>().RPC("EmitExplosion", PhotonTargets.AllBuffered, PhotonNetwork.AllocateViewID());
 		}
 	}
 	[PunRPC]

@@ -1078,8 +1078,7 @@ public class OyunMenu : MonoBehaviour {
 
 		// Matches played is derived from the won and lost counts. For example, 12 won and 8 lost
 		// shows 20.
-		int tempPlayedVAR = SaveInfo.m_MatchesWon + SaveInfo.m_MatchesLost;
-		playedTXT.text = tempPlayedVAR.ToString ();
+		playedTXT.text = (SaveInfo.m_MatchesWon + SaveInfo.m_MatchesLost).ToString ();
 
 		wonTXT.text = SaveInfo.m_MatchesWon.ToString ();
 		lostTXT.text = SaveInfo.m_MatchesLost.ToString ();

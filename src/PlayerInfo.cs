@@ -104,17 +104,11 @@ public class PlayerInfo : Photon.MonoBehaviour
 
         if (GetComponent<PhotonView>().isMine)
         { 
-            int AttackLvl = SaveInfo.m_AttackLevel;
-            int ArmorLvl = SaveInfo.m_ArmorLevel;
-            int AmmoLvl = SaveInfo.m_AmmoLevel;
-            int SkillLvl = SaveInfo.m_SkillLevel;
-            int CoinLvl = SaveInfo.m_SecretLevel;
-
-            AttackLevel = AttackLvl;
-            ArmorLevel = ArmorLvl;
-            AmmoLevel = AmmoLvl;
-            SkillLevel = SkillLvl;
-            CoinLevel = CoinLvl;
+            AttackLevel = SaveInfo.m_AttackLevel;
+            ArmorLevel = SaveInfo.m_ArmorLevel;
+            AmmoLevel = SaveInfo.m_AmmoLevel;
+            SkillLevel = SaveInfo.m_SkillLevel;
+            CoinLevel = SaveInfo.m_SecretLevel;
 
            
 

@@ -32,15 +32,13 @@ public class TripMineDetect : MonoBehaviour
 			if(other.gameObject.GetComponent<Hitmark>().HealthScript.gameObject.GetComponent<PlayerInfo>().TeamNo!=transform.root.GetComponent<ObjeID>().TeamNo && PhotonNetwork.isMasterClient)
 			{
 				fired = true;
-				int tmp1 = PhotonNetwork.AllocateViewID();
-				GetComponent<PhotonView>().RPC("EmitExplosion", PhotonTargets.AllBuffered, tmp1);
+				GetComponent<PhotonView>().RPC("EmitExplosion", PhotonTargets.AllBuffered, PhotonNetwork.AllocateViewID());
 			}
 		// Colliders tagged Enemy set it off whatever their team, also on the master client only.
 		if(other.gameObject.tag=="Enemy" && PhotonNetwork.isMasterClient && !fired)
 		{
 			fired = true;
-			int tmp1 = PhotonNetwork.AllocateViewID();
-			GetComponent<PhotonView>().RPC("EmitExplosion", PhotonTargets.AllBuffered, tmp1);
+			GetComponent<PhotonView>().RPC("EmitExplosion", PhotonTargets.AllBuffered, PhotonNetwork.AllocateViewID());
 		}
 	}
 

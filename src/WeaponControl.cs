@@ -529,8 +529,7 @@ public class WeaponControl : Photon.MonoBehaviour
                 Invector.vDamage vDamage = new Invector.vDamage((int)damage);
 
                 hit.collider.gameObject.transform.root.GetComponent<Invector.vCharacterController.AI.vControlAI>().TakeDamage(vDamage);
-                GameObject BulletHoleClon2 =
-                    Instantiate(hitEffect, hit.point, hit.transform.rotation); //for bloody bullet holes effects
+                Instantiate(hitEffect, hit.point, hit.transform.rotation); //for bloody bullet holes effects
                 Debug.Log("Hasar Verildi");
             }
 
@@ -541,7 +540,7 @@ public class WeaponControl : Photon.MonoBehaviour
                 // player firing it.
                 if (hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.gameObject != gameObject)
                 {
-                    GameObject BulletHoleClon2 = PhotonNetwork.Instantiate(hitEffect.name, hit.point, transform.rotation, 0);
+                    PhotonNetwork.Instantiate(hitEffect.name, hit.point, transform.rotation, 0);
                     if (hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.alive)
                     {
                         //Takedamage wiith photon or without
@@ -680,7 +679,7 @@ public class WeaponControl : Photon.MonoBehaviour
 
                     //we are using same bullet holes in other components so on ai
 
-                    GameObject HitPhysicalPart = PhotonNetwork.Instantiate(hitEffect.name, hit.point, hit.transform.rotation, 0);
+                    PhotonNetwork.Instantiate(hitEffect.name, hit.point, hit.transform.rotation, 0);
                     // An AI hit returns at once, so mines, hitboxes and the wall effect are never
                     // handled for that shot.
                     return;
@@ -708,8 +707,7 @@ public class WeaponControl : Photon.MonoBehaviour
                 {
                     if (hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.gameObject != gameObject)
                     {
-                        GameObject BulletHoleClon2 =
-                            PhotonNetwork.Instantiate(hitEffect.name, hit.point, transform.rotation, 0); //bloody bullet hole effect
+                        PhotonNetwork.Instantiate(hitEffect.name, hit.point, transform.rotation, 0); //bloody bullet hole effect
 
                         //if enemy has health
                         if (hit.collider.gameObject.GetComponent<Hitmark>().HealthScript.alive)
