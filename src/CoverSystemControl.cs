@@ -12,7 +12,7 @@ public class CoverSystemControl : MonoBehaviour //scripti sadece cazibe modeli k
 
     public Animator anim; //karakter animatör ref
     AnimStates AS_Script; //disaridaki animator parametre scripti
-    bool CoverDhukse; //cover da mýyýz output buna göre çalýþýyor
+    bool wasInCover; //cover da mýyýz output buna göre çalýþýyor
 
     public LayerMask CastLayer;
 
@@ -83,14 +83,14 @@ public class CoverSystemControl : MonoBehaviour //scripti sadece cazibe modeli k
 
             }
 
-            if (Cover && CoverDhukse == false)
+            if (Cover && wasInCover == false)
             {
-                CoverDhukse = true;
+                wasInCover = true;
                 anim.SetTrigger("StartCover");
             }
-            if (!Cover && CoverDhukse == true)
+            if (!Cover && wasInCover == true)
             {
-                CoverDhukse = false;
+                wasInCover = false;
                 if (anim.GetFloat("ParkourState") < 0.1)
                     anim.SetTrigger("ExitCover");
             }
@@ -139,14 +139,14 @@ public class CoverSystemControl : MonoBehaviour //scripti sadece cazibe modeli k
 
             }
 
-            if (Cover && CoverDhukse == false)
+            if (Cover && wasInCover == false)
             {
-                CoverDhukse = true;
+                wasInCover = true;
                 GetComponent<PhotonView>().RPC("SlideToCover", PhotonTargets.AllBuffered);
             }
-            if (!Cover && CoverDhukse == true)
+            if (!Cover && wasInCover == true)
             {
-                CoverDhukse = false;
+                wasInCover = false;
                 if (anim.GetFloat("ParkourState") < 0.1)
                     GetComponent<PhotonView>().RPC("GetOutOfCover", PhotonTargets.AllBuffered);
             }
@@ -180,13 +180,13 @@ public class CoverSystemControl : MonoBehaviour //scripti sadece cazibe modeli k
 
     void CoverInput()
     {
-        Ray ray222 = new Ray(CoverDetector.position, transform.forward);
-        RaycastHit rHit33;
-            if (Physics.Raycast(ray222, out rHit33, cvrdtector, CastLayer))
+        Ray ray = new Ray(CoverDetector.position, transform.forward);
+        RaycastHit hit;
+            if (Physics.Raycast(ray, out hit, cvrdtector, CastLayer))
         {
             if (CF2Input.GetButtonDown("TakeCover"))
             {
-                if (((transform.position - rHit33.point).sqrMagnitude) > (cvrdCloseDist * cvrdCloseDist))
+                if (((transform.position - hit.point).sqrMagnitude) > (cvrdCloseDist * cvrdCloseDist))
                 {
                     CloseCall = false;
                 } else
@@ -203,10 +203,10 @@ public class CoverSystemControl : MonoBehaviour //scripti sadece cazibe modeli k
             CloseCall = false;
             Cover = false;
         }
-        Debug.DrawRay(rHit33.point, CoverDetector.forward * -1, Color.blue);
+        Debug.DrawRay(hit.point, CoverDetector.forward * -1, Color.blue);
 
         if (Cover)
-            StartCoroutine(CoverSetup(rHit33.normal.normalized * -1));
+            StartCoroutine(CoverSetup(hit.normal.normalized * -1));
     }
     [PunRPC]
     void SlideToCover()
@@ -220,14 +220,14 @@ public class CoverSystemControl : MonoBehaviour //scripti sadece cazibe modeli k
     }
     void CoverSystem()
     {
-        Ray ray3 = new Ray(CoverDetectorLeft.position, transform.forward);
-        RaycastHit rHit3;
-        Ray ray4 = new Ray(CoverDetectorRight.position, transform.forward);
-        RaycastHit rHit4;
-        Ray ray5 = new Ray(CoverDetectorUp.position, transform.forward);
-        RaycastHit rHit5;
+        Ray rayLeft = new Ray(CoverDetectorLeft.position, transform.forward);
+        RaycastHit hitLeft;
+        Ray rayRight = new Ray(CoverDetectorRight.position, transform.forward);
+        RaycastHit hitRight;
+        Ray rayUp = new Ray(CoverDetectorUp.position, transform.forward);
+        RaycastHit hitUp;
 
-        if (Physics.Raycast(ray5, out rHit5, cvrdCloseDist))
+        if (Physics.Raycast(rayUp, out hitUp, cvrdCloseDist))
         {
             CoverFull = true;
         } else
@@ -235,11 +235,11 @@ public class CoverSystemControl : MonoBehaviour //scripti sadece cazibe modeli k
 
         if (Cover) {
 
-            if (Physics.Raycast(ray3, out rHit3, cvrdCloseDist))
+            if (Physics.Raycast(rayLeft, out hitLeft, cvrdCloseDist))
             {
                 CoverOutLeft = false;
             } else CoverOutLeft = true;
-            if (Physics.Raycast(ray4, out rHit4, cvrdCloseDist))
+            if (Physics.Raycast(rayRight, out hitRight, cvrdCloseDist))
             {
                 CoverOutRight = false;
             } else CoverOutRight = true;

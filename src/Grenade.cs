@@ -25,14 +25,14 @@ public class Grenade : MonoBehaviour
 		}
 	}
 	[PunRPC]
-	public void EmitExplosion(int id1)
+	public void EmitExplosion(int viewID)
 	{
 		GameObject impactGO = Instantiate(Emission, SpawnPosition.position, SpawnPosition.rotation);
 		impactGO.GetComponent<ObjeID>().OwnerID = transform.root.GetComponent<ObjeID>().OwnerID;
 		impactGO.GetComponent<ObjeID>().TeamNo = transform.root.GetComponent<ObjeID>().TeamNo;
 		PhotonView[] nViews = impactGO.GetComponentsInChildren<PhotonView>();
 		// The Emission prefab needs a PhotonView in its children, or this index throws.
-		nViews[0].viewID = id1;
+		nViews[0].viewID = viewID;
 		// Only the owner calls PhotonNetwork.Destroy, which removes the grenade on all clients.
 		if (GetComponent<PhotonView>().isMine)
 			PhotonNetwork.Destroy(gameObject);

@@ -132,16 +132,16 @@ public class PlayerInfo : Photon.MonoBehaviour
         CoinsEarned += 5;
         ScoreEarned = Kills - Deaths;
 
-        int Info1 = Kills;
-        int Info2 = Deaths;
-        int Info4 = ScoreEarned;
+        int kills = Kills;
+        int deaths = Deaths;
+        int score = ScoreEarned;
 
 
         
         ExitGames.Client.Photon.Hashtable costum = new ExitGames.Client.Photon.Hashtable();
-        costum["Kills"] = Info1;
-        costum["Deaths"] = Info2;
-        costum["ScoreEarned"] = Info4;
+        costum["Kills"] = kills;
+        costum["Deaths"] = deaths;
+        costum["ScoreEarned"] = score;
         PhotonNetwork.player.SetCustomProperties(costum);
 
         
@@ -156,14 +156,14 @@ public class PlayerInfo : Photon.MonoBehaviour
         CoinsEarned += 1;
         ScoreEarned = Kills - Deaths;
 
-        int Info1 = Kills;
-        int Info2 = Deaths;
-        int Info4 = ScoreEarned;
+        int kills = Kills;
+        int deaths = Deaths;
+        int score = ScoreEarned;
 
         ExitGames.Client.Photon.Hashtable costum = new ExitGames.Client.Photon.Hashtable();
-        costum["Kills"] = Info1;
-        costum["Deaths"] = Info2;
-        costum["ScoreEarned"] = Info4;
+        costum["Kills"] = kills;
+        costum["Deaths"] = deaths;
+        costum["ScoreEarned"] = score;
         PhotonNetwork.player.SetCustomProperties(costum);
 
 
@@ -189,14 +189,14 @@ public class PlayerInfo : Photon.MonoBehaviour
             GNC.masterManager.Deaths += 1;
         }
         ScoreEarned = Kills - Deaths;
-        int Info1 = Kills;
-        int Info2 = Deaths;
-        int Info4 = ScoreEarned;
+        int kills = Kills;
+        int deaths = Deaths;
+        int score = ScoreEarned;
 
         ExitGames.Client.Photon.Hashtable costum = new ExitGames.Client.Photon.Hashtable();
-        costum["Kills"] = Info1;
-        costum["Deaths"] = Info2;
-        costum["ScoreEarned"] = Info4;
+        costum["Kills"] = kills;
+        costum["Deaths"] = deaths;
+        costum["ScoreEarned"] = score;
         PhotonNetwork.player.SetCustomProperties(costum);
 
 

@@ -43,13 +43,13 @@ public class TripMineDetect : MonoBehaviour
 	}
 
 	[PunRPC]
-	public void EmitExplosion(int id1)
+	public void EmitExplosion(int viewID)
 	{
 		GameObject impactGO = Instantiate(Emission, SpawnPosition.position, SpawnPosition.rotation);
 		impactGO.GetComponent<ObjeID>().OwnerID = transform.root.GetComponent<ObjeID>().OwnerID;
 		impactGO.GetComponent<ObjeID>().TeamNo = transform.root.GetComponent<ObjeID>().TeamNo;
 		PhotonView[] nViews = impactGO.GetComponentsInChildren<PhotonView>();
-		nViews[0].viewID = id1;
+		nViews[0].viewID = viewID;
 		// Destroys the parent, so the whole mine goes and not just this detector.
 		if (GetComponent<PhotonView>().isMine)
 			PhotonNetwork.Destroy(transform.parent.gameObject);
