@@ -50,7 +50,7 @@ public class ExplosionDeath : Photon.MonoBehaviour
 
             doDamage(transform, other.gameObject, 500);
 
-            StartCoroutine(WaitAndPrint(1));
+            StartCoroutine(WaitAndSetKilled(1));
 
          }
 
@@ -61,7 +61,7 @@ public class ExplosionDeath : Photon.MonoBehaviour
         }
     }
 
-     IEnumerator WaitAndPrint(float waitTime)
+     IEnumerator WaitAndSetKilled(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
           killed = true;

@@ -7,7 +7,7 @@ using UnityEngine;
 public class WeaponControl : Photon.MonoBehaviour
 {
     [HideInInspector]
-    public ObjectPool GNC;
+    public ObjectPool pool;
 
     //Melee attack colliders
     public GameObject[] FistDamage; // 0:Left,  1:Right,  2:Legs 
@@ -88,7 +88,7 @@ public class WeaponControl : Photon.MonoBehaviour
 
     void Start()
     {
-        GNC = FindObjectOfType<ObjectPool>();
+        pool = FindObjectOfType<ObjectPool>();
     }
 
     void Update()
@@ -494,10 +494,10 @@ public class WeaponControl : Photon.MonoBehaviour
         if (hasMuzzle)
         {
             //get muzzle from pool
-            GameObject muzzle = GNC.GetNetworkObject2(MuzzleFlash.name, GNC.poolHolder);
+            GameObject muzzle = pool.GetNetworkObject2(MuzzleFlash.name, pool.poolHolder);
 
             //call rpc to let others see the fire 
-            GNC.GetComponent<PhotonView>().photonView.RPC("MuzzleRPC", PhotonTargets.All, muzzle.GetPhotonView().viewID,
+            pool.GetComponent<PhotonView>().photonView.RPC("MuzzleRPC", PhotonTargets.All, muzzle.GetPhotonView().viewID,
                 CurrentGun.GetComponent<WeaponInfo>().bulletspawn.position, CurrentGun.GetComponent<WeaponInfo>().bulletspawn.rotation);
         }
 
@@ -650,11 +650,11 @@ public class WeaponControl : Photon.MonoBehaviour
             if (hasMuzzle)
             {
                 //get muzzle from pool
-                GameObject muzzle = GNC.GetNetworkObject2(MuzzleFlash.name, GNC.poolHolder);
+                GameObject muzzle = pool.GetNetworkObject2(MuzzleFlash.name, pool.poolHolder);
 
 
                 //call rpc to show others
-                GNC.GetComponent<PhotonView>().photonView.RPC("MuzzleRPC", PhotonTargets.All, muzzle.GetPhotonView().viewID,
+                pool.GetComponent<PhotonView>().photonView.RPC("MuzzleRPC", PhotonTargets.All, muzzle.GetPhotonView().viewID,
                     CurrentGun.GetComponent<WeaponInfo>().bulletspawn.position, CurrentGun.GetComponent<WeaponInfo>().bulletspawn.rotation);
             }
 
@@ -760,9 +760,9 @@ public class WeaponControl : Photon.MonoBehaviour
                     }
 
                     //effect on wall
-                    GameObject BulletHoleMiss = GNC.GetNetworkObject(missEffect.name, GNC.poolHolder);
+                    GameObject BulletHoleMiss = pool.GetNetworkObject(missEffect.name, pool.poolHolder);
 
-                    GNC.GetComponent<PhotonView>().photonView.RPC("BulletRPC", PhotonTargets.All, BulletHoleMiss.GetPhotonView().viewID,
+                    pool.GetComponent<PhotonView>().photonView.RPC("BulletRPC", PhotonTargets.All, BulletHoleMiss.GetPhotonView().viewID,
                         hit.point + hit.normal * .01f, Quaternion.LookRotation(hit.normal));
                 }
             }
