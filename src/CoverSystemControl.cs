@@ -6,34 +6,34 @@ using ControlFreak2;
 public class CoverSystemControl : MonoBehaviour //scripti sadece cazibe modeli karaktere sürükledim
 {
 
-    public TouchJoystick Joystick; //touch joýstick input blok
+    public TouchJoystick Joystick; //touch joystick input blok
 
     public CameraRig rig; //kamera ref
 
     public Animator anim; //karakter animatör ref
     AnimStates AS_Script; //disaridaki animator parametre scripti
-    bool wasInCover; //cover da mýyýz output buna göre çalýþýyor
+    bool wasInCover; //cover da mıyız output buna göre çalışıyor
 
     public LayerMask CastLayer;
 
     [Header("Cover Stuffs")]
-    public bool CloseCall; //yakýn mesafedekei objeyi covera bastigimizda o objenin merkezine dogru ilerleme
+    public bool CloseCall; //yakın mesafedekei objeyi covera bastigimizda o objenin merkezine dogru ilerleme
     public bool Cover; //cover
-    public bool CoverFull; //cover fulmü deðilmi yukarda engel
+    public bool CoverFull; //cover fulmü değilmi yukarda engel
     public bool CoverOutLeft; //solda engel
-    public bool CoverOutRight; //saðda engel
-    public bool BlindFire; //rastgele ateþ
+    public bool CoverOutRight; //sağda engel
+    public bool BlindFire; //rastgele ateş
 
     float cvrddetectordefault; //rijit coverdetect mes
     public Transform CoverDetector; //merkez ray var ordan
     public Transform CoverDetectorLeft; //sola var
-    public Transform CoverDetectorRight; //saða var
-    public Transform CoverDetectorUp; // yukarý var
+    public Transform CoverDetectorRight; //sağa var
+    public Transform CoverDetectorUp; // yukarı var
     public float cvrdtector = 4; //cover raycast mesafesi
     float cvrdtectorSprint = 5; //sprintteyken
-    public float cvrdCloseDist = 2; //yakýn mesafe covera girme mesafe farký
+    public float cvrdCloseDist = 2; //yakın mesafe covera girme mesafe farkı
 
-    bool doneSlidin; //bir kez sprintte kapanýp içeri giriyoruz diye basit bir kontrol
+    bool doneSlidin; //bir kez sprintte kapanıp içeri giriyoruz diye basit bir kontrol
 
     void Start()
     {
