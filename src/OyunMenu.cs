@@ -323,8 +323,8 @@ public class OyunMenu : MonoBehaviour {
 	public void PlayMenu () {
 		// Leaving the outfit view hides its extra objects, turns the character back to the default
 		// angle and ends customizing, which also sends the camera back to its default spot.
-		foreach (GameObject nei in ClothsDisable) {
-			nei.SetActive (false);
+		foreach (GameObject cloth in ClothsDisable) {
+			cloth.SetActive (false);
 		}
 		CustomCharacter.transform.eulerAngles = new Vector3 (0, -27.574f, 0);
 
@@ -368,8 +368,8 @@ public class OyunMenu : MonoBehaviour {
 
 	//Play menusu icin menuleri ve sahneleri ayarlayan kodlar
 	public void GameModeMenu () {
-		foreach (GameObject nei in ClothsDisable) {
-			nei.SetActive (false);
+		foreach (GameObject cloth in ClothsDisable) {
+			cloth.SetActive (false);
 		}
 			CustomCharacter.transform.eulerAngles = new Vector3 (0, -27.574f, 0);
 
@@ -430,8 +430,8 @@ public class OyunMenu : MonoBehaviour {
 
 
 	public void GameModeMenu2 () {
-		foreach (GameObject nei in ClothsDisable) {
-			nei.SetActive (false);
+		foreach (GameObject cloth in ClothsDisable) {
+			cloth.SetActive (false);
 		}
 			CustomCharacter.transform.eulerAngles = new Vector3 (0, -27.574f, 0);
 
@@ -473,8 +473,8 @@ public class OyunMenu : MonoBehaviour {
 	}
 
 	public void GameModeMenu3 () {
-		foreach (GameObject nei in ClothsDisable) {
-			nei.SetActive (false);
+		foreach (GameObject cloth in ClothsDisable) {
+			cloth.SetActive (false);
 		}
 		CustomCharacter.transform.eulerAngles = new Vector3 (0, -27.574f, 0);
 
@@ -522,8 +522,8 @@ public class OyunMenu : MonoBehaviour {
 	public void ClothMenu () {
 		Preview.isOn = false;
 		if (Cloth.active) {
-			foreach (GameObject nei in ClothsDisable) {
-				nei.SetActive (false);
+			foreach (GameObject cloth in ClothsDisable) {
+				cloth.SetActive (false);
 			}
 			Home.SetActive (true);
 			Skills.SetActive (false);
@@ -543,8 +543,8 @@ public class OyunMenu : MonoBehaviour {
 			CustomCharacter.Check = false;
 			
 		} else {
-			foreach (GameObject nei in ClothsEnable) {
-				nei.SetActive (true);
+			foreach (GameObject cloth in ClothsEnable) {
+				cloth.SetActive (true);
 			}
 			Home.SetActive (false);
 			Skills.SetActive (false);
@@ -568,8 +568,8 @@ public class OyunMenu : MonoBehaviour {
 	}
 
 	public void ShopMenu () {
-		foreach (GameObject nei in ClothsDisable) {
-			nei.SetActive (false);
+		foreach (GameObject cloth in ClothsDisable) {
+			cloth.SetActive (false);
 		}
 			CustomCharacter.transform.eulerAngles = new Vector3 (0, -27.574f, 0);
 
@@ -612,8 +612,8 @@ public class OyunMenu : MonoBehaviour {
 	}
 
 	public void StatsMenu () {
-		foreach (GameObject nei in ClothsDisable) {
-			nei.SetActive (false);
+		foreach (GameObject cloth in ClothsDisable) {
+			cloth.SetActive (false);
 		}
 		CustomCharacter.transform.eulerAngles = new Vector3 (0, -27.574f, 0);
 
@@ -656,8 +656,8 @@ public class OyunMenu : MonoBehaviour {
 	}
 
 	public void SettingsMenu () {
-		foreach (GameObject nei in ClothsDisable) {
-			nei.SetActive (false);
+		foreach (GameObject cloth in ClothsDisable) {
+			cloth.SetActive (false);
 		}
 			CustomCharacter.transform.eulerAngles = new Vector3 (0, -27.574f, 0);
 
@@ -702,8 +702,8 @@ public class OyunMenu : MonoBehaviour {
 	}
 
 	public void RewardC () {
-		foreach (GameObject nei in ClothsDisable) {
-			nei.SetActive (false);
+		foreach (GameObject cloth in ClothsDisable) {
+			cloth.SetActive (false);
 		}
 			CustomCharacter.transform.eulerAngles = new Vector3 (0, -27.574f, 0);
 
@@ -746,8 +746,8 @@ public class OyunMenu : MonoBehaviour {
 		}
 	}
 	public void QuitMenu () {
-		foreach (GameObject nei in ClothsDisable) {
-			nei.SetActive (false);
+		foreach (GameObject cloth in ClothsDisable) {
+			cloth.SetActive (false);
 		}
 			CustomCharacter.transform.eulerAngles = new Vector3 (0, -27.574f, 0);
 
@@ -790,8 +790,8 @@ public class OyunMenu : MonoBehaviour {
 	}
 
 	public void SkillsMenu () {
-		foreach (GameObject nei in ClothsDisable) {
-			nei.SetActive (false);
+		foreach (GameObject cloth in ClothsDisable) {
+			cloth.SetActive (false);
 		}
 			CustomCharacter.transform.eulerAngles = new Vector3 (0, -27.574f, 0);
 
@@ -832,8 +832,8 @@ public class OyunMenu : MonoBehaviour {
 		}
 	}
 	public void InfoMenu () {
-		foreach (GameObject nei in ClothsDisable) {
-			nei.SetActive (false);
+		foreach (GameObject cloth in ClothsDisable) {
+			cloth.SetActive (false);
 		}
 			CustomCharacter.transform.eulerAngles = new Vector3 (0, -27.574f, 0);
 
@@ -1638,8 +1638,8 @@ public class OyunMenu : MonoBehaviour {
 		LanguageText.text = "Türkçe";
 		// Each Dil component updates its own text. This method updates only the texts it holds
 		// itself.
-		foreach (Dil nei in Diller) {
-			nei.DilYap ();
+		foreach (Dil dil in Diller) {
+			dil.DilYap ();
 		}
 		PlayText.text = " Oyna";
 
@@ -1784,8 +1784,8 @@ public class OyunMenu : MonoBehaviour {
 		StatsText.text = "Stats";
 		StatsText.fontSize = 55;
 
-		foreach (Dil nei in Diller) {
-			nei.DilYap ();
+		foreach (Dil dil in Diller) {
+			dil.DilYap ();
 		}
 
 
