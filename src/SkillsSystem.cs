@@ -120,19 +120,19 @@ public class SkillsSystem : Photon.MonoBehaviour {
         if (!GetComponent<PhotonView>())
         {
             //If you choose to play singleplayer
-            GameObject Oobj = Instantiate(SkillObj, spawnPos.position, spawnPos.rotation);
-            spawnedCount.Add(Oobj);
+            GameObject skillObject = Instantiate(SkillObj, spawnPos.position, spawnPos.rotation);
+            spawnedCount.Add(skillObject);
             // Without a view there is no owner id to give, so it stays 0.
-            Oobj.GetComponent<ObjeID>().OwnerID = 0;
+            skillObject.GetComponent<ObjeID>().OwnerID = 0;
             if (useAnim == true)
             {
                 // Offline throws use VelocityChange at 100, while online uses a plain force of
                 // 4000, so the two paths differ in mass sensitivity.
-                Oobj.GetComponent<Rigidbody>().AddForce((SpawnPositionHand.forward * 100), ForceMode.VelocityChange);
+                skillObject.GetComponent<Rigidbody>().AddForce((SpawnPositionHand.forward * 100), ForceMode.VelocityChange);
             }
             else
             {
-                Oobj.GetComponent<SkillLevel>().Level = pinfo.SkillLevel;
+                skillObject.GetComponent<SkillLevel>().Level = pinfo.SkillLevel;
             }
 
            
@@ -140,33 +140,33 @@ public class SkillsSystem : Photon.MonoBehaviour {
         else
         {
             //Allocate a position according to use of Anim
-            GameObject Oobj;
-                Oobj = PhotonNetwork.Instantiate(SkillObj.name, spawnPos.position, spawnPos.rotation, 0);
+            GameObject skillObject;
+                skillObject = PhotonNetwork.Instantiate(SkillObj.name, spawnPos.position, spawnPos.rotation, 0);
                 if (GetComponent<PhotonView>().isMine)
                 {
                     // Only medkits and ammo boxes get a team tag on bl_Hud and are tracked in
                     // spawnedCount for DestroySkills.
                     if (SkillObj.name == "HealthGenerate" || SkillObj.name =="Restock")
                     {
-                        Oobj.GetComponent<bl_Hud>().Takım = gameObject.GetComponent<PlayerInfo>().TeamNo;
-                        Oobj.GetComponent<bl_Hud>().KontrolEd2 = true;
-                        spawnedCount.Add(Oobj);
+                        skillObject.GetComponent<bl_Hud>().Takım = gameObject.GetComponent<PlayerInfo>().TeamNo;
+                        skillObject.GetComponent<bl_Hud>().KontrolEd2 = true;
+                        spawnedCount.Add(skillObject);
                     }
                     else
                     {
-                        Oobj.GetComponent<ObjeID>().TeamNo = gameObject.GetComponent<PlayerInfo>().TeamNo;
+                        skillObject.GetComponent<ObjeID>().TeamNo = gameObject.GetComponent<PlayerInfo>().TeamNo;
                     }
                 }
 
-                Oobj.GetComponent<ObjeID>().OwnerID = GetComponent<PhotonView>().viewID;
+                skillObject.GetComponent<ObjeID>().OwnerID = GetComponent<PhotonView>().viewID;
 
             if (useAnim == true)
             {
-                Oobj.GetComponent<Rigidbody>().AddForce(((SpawnPositionHand.forward)*4000));
+                skillObject.GetComponent<Rigidbody>().AddForce(((SpawnPositionHand.forward)*4000));
             }
             else
             {
-                Oobj.GetComponent<SkillLevel>().Level = pinfo.SkillLevel;
+                skillObject.GetComponent<SkillLevel>().Level = pinfo.SkillLevel;
             }
         }
 
